@@ -87,7 +87,7 @@ public class Offense_toss : MonoBehaviour {
 			return;
 		}
 		
-		if (GameState.instance.getIsComputerOnOffense() && GameState.instance.getGameType() == GameState.GameType.ComputerGame) {
+		if (GameState.instance.getIsComputerOnOffense() && GameState.instance.getGameType() == GameType.GameTypeVsComp) {
 			computerTossAI();
 		} 
 		
@@ -312,7 +312,7 @@ public class Offense_toss : MonoBehaviour {
 				MultiPlayerManager.instance.endTurnWithNextPlayerMe();
 				MultiPlayerManager.instance.goToTransition();
 			} else if (GameState.instance.getCurrentQuarter() <= GameState.instance.getMaxQuarters()) {
-				if (GameState.instance.getGameType() == GameState.GameType.ComputerGame && GameState.instance.getIsComputerOnOffense()) {
+				if (GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getIsComputerOnOffense()) {
 					GameState.instance.resetDowns();
 					GameState.instance.setNeedsToLoadAIDefense(true);
 					GameState.instance.setIsComputerOnOffense(false);
@@ -366,7 +366,7 @@ public class Offense_toss : MonoBehaviour {
 				guiScript.startTime = 0;
 				
 				if (GameState.instance.getCurrentDown() == 3) {
-					if (GameState.instance.getIsComputerOnOffense() && GameState.instance.getGameType() == GameState.GameType.ComputerGame) {
+					if (GameState.instance.getIsComputerOnOffense() && GameState.instance.getGameType() == GameType.GameTypeVsComp) {
 						computerFieldGoalDecision();
 					} else {
 						guiScript.isShowingFieldGoalPrompt = true;
@@ -468,7 +468,7 @@ public class Offense_toss : MonoBehaviour {
 			return;
 		}
 		
-		if (this.enabled == false || (GameState.instance.getGameType() == GameState.GameType.ComputerGame && GameState.instance.getIsComputerOnOffense()) || guiScript.isShowingFieldGoalPrompt) {
+		if (this.enabled == false || (GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getIsComputerOnOffense()) || guiScript.isShowingFieldGoalPrompt) {
 			return;
 		}
 		
@@ -484,7 +484,7 @@ public class Offense_toss : MonoBehaviour {
 	///
 	public virtual void OnMouseUp () {
 		
-		if (this.enabled == false || (GameState.instance.getGameType() == GameState.GameType.ComputerGame && GameState.instance.getIsComputerOnOffense()) || guiScript.isShowingFieldGoalPrompt) {
+		if (this.enabled == false || (GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getIsComputerOnOffense()) || guiScript.isShowingFieldGoalPrompt) {
 			return;
 		}
 		

@@ -156,7 +156,7 @@ public class Score_GUI : MonoBehaviour {
 			
 			
 		}
-		else if (GameState.instance.getGameType() == 1) { 
+		else if (GameState.instance.getGameType() == GameType.GameTypePassAndPlay) { 
 			
 			// winner - loser - name
 			winnerName = (p1Score > p2Score) ? GameState.instance.getPlayerOneName()+"" : GameState.instance.getPlayerTwoName()+"" ;

@@ -15,11 +15,11 @@ public class Loading : MonoBehaviour
     {
         wait -= Time.deltaTime;
         
-        if(GameState.instance.getSceneToLoad() == "Defense_scene" && GameState.instance.getGameType() == 1 && GameState.instance.getCurrentTurn() == 1 && GameState.currentQuarter == 1)
+        if(GameState.instance.getSceneToLoad() == "Defense_scene" && GameState.instance.getGameType() == GameType.GameTypePassAndPlay && GameState.instance.getCurrentTurn() == 1 && GameState.currentQuarter == 1)
         {
             ((Transition_GUI)gameObject.GetComponent(typeof(Transition_GUI))).enabled = true;
         }
-        else if(GameState.instance.getSceneToLoad() == "Defense_scene" && GameState.instance.getGameType() != 2 && GameState.currentQuarter > 1)
+        else if(GameState.instance.getSceneToLoad() == "Defense_scene" && GameState.instance.getGameType() != GameType.GameTypeVsFriend && GameState.currentQuarter > 1)
         {
             //Not Multiplayer
             ((Transition_GUI)gameObject.GetComponent(typeof(Transition_GUI))).enabled = true;

@@ -175,7 +175,7 @@ public class Offense_GUI : MonoBehaviour
 		}
 		if(GameState.instance.getCurrentPlayerName()!=MultiPlayerManager.instance.getMyPlayerDisplayName())
 		{
-			if(GameState.instance.getGameType()==1)
+			if(GameState.instance.getGameType()==GameType.GameTypePassAndPlay)
 			{
 				GameState.instance.switchPlayer();
 			}
@@ -489,7 +489,7 @@ public class Offense_GUI : MonoBehaviour
 		popupStyle.fontSize = (int)(whosUpRect.height*2/3);
 		
 		String whosUpTitle = null;
-		if(GameState.instance.getGameType()==1)
+		if(GameState.instance.getGameType()==GameType.GameTypePassAndPlay)
 		{
 			whosUpTitle = GameState.instance.getCurrentPlayerName()+", you're up!";
 		}

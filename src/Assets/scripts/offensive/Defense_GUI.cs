@@ -851,7 +851,7 @@ public class Defense_GUI : MonoBehaviour {
 	
 	//show different stuff depending on game type
 	string action2Text = null;
-	if (GameState.instance.getGameType() == 1)
+	if (GameState.instance.getGameType() == GameType.GameTypePassAndPlay)
 	{
 		action2Text = GameState.instance.getCurrentPlayerName()+", you're up!";
 	} else {

@@ -147,9 +147,9 @@ public class GameState : MonoBehaviour
         return previousScene;
     }
 
-    public virtual int getGameType()
+    public virtual GameType getGameType()
     {
-        return currentGameType;
+        return (GameType)currentGameType;
     }
 
     public virtual void setGameType(GameType newGameType)
