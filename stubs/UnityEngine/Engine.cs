@@ -73,7 +73,7 @@ namespace UnityEngine
 			build();
 			var list = awaiting;
 			awaiting = null;
-			foreach (Behaviour b in list) Send(b, "Awake");
+			foreach (Behaviour b in list) if (!b.gameObject.prefab) Send(b, "Awake");
 		}
 
 		// Marks a template: it takes no part in the frame loop and is not found.
