@@ -26,7 +26,7 @@ public static class Host
 	public static void Tap(string text)
 	{
 		var controls = GUI.lastFrame.Where(c => c.kind == "Button" || c.kind == "TextField").ToList();
-		Drawn control = controls.LastOrDefault(c => c.text == text) ?? controls.LastOrDefault(c => string.Equals(c.text, text, StringComparison.OrdinalIgnoreCase));
+		Drawn control = controls.FirstOrDefault(c => c.text == text) ?? controls.FirstOrDefault(c => string.Equals(c.text, text, StringComparison.OrdinalIgnoreCase));
 		if (control == null) throw new ArgumentException("nothing drawn with the text \"" + text + "\"");
 		TapAt(control.rect.x + control.rect.width / 2, control.rect.y + control.rect.height / 2);
 	}

@@ -151,7 +151,7 @@ namespace UnityEngine
 	{
 		public string kind, text;
 		public Rect rect;
-		public override string ToString() { return kind + " \"" + text + "\" " + rect; }
+		public override string ToString() { return kind + " \"" + (text.Length > 60 ? text.Substring(0, 57) + "..." : text) + "\" " + rect; }
 	}
 
 	public static class GUI
@@ -162,13 +162,14 @@ namespace UnityEngine
 		static List<Drawn> frame = new List<Drawn>();
 		static Stack<Vector2> offsets = new Stack<Vector2>();
 		static string nextName = string.Empty, focused = string.Empty;
-		static bool focusTaken;
+		static bool focusTaken, clickUsed;
 
 		internal static void Reset() { frame.Clear(); lastFrame.Clear(); focused = nextName = string.Empty; offsets.Clear(); }
 
 		internal static void BeginFrame()
 		{
 			frame = new List<Drawn>();
+			clickUsed = false;
 			offsets.Clear();
 			GUILayout.Reset();
 			EventType type = Input.Down ? EventType.MouseDown : Input.Up ? EventType.MouseUp : Input.Held && Input.GuiDelta.magnitude > 0 ? EventType.MouseDrag : EventType.Repaint;
@@ -191,7 +192,12 @@ namespace UnityEngine
 			return r;
 		}
 
-		static bool Clicked(Rect r) { return Input.Up && r.Contains(Input.GuiPress) && r.Contains(Input.GuiPos); }
+		// A click goes to the first control that takes it in the frame.
+		static bool Clicked(Rect r)
+		{
+			if (clickUsed || !Input.Up || !r.Contains(Input.GuiPress) || !r.Contains(Input.GuiPos)) return false;
+			return clickUsed = true;
+		}
 
 		public static bool Button(Rect r, GUIContent content, GUIStyle style) { return Clicked(Record("Button", content.Name, r)); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Button(r, new GUIContent(text), style); }
