@@ -288,7 +288,7 @@ public static class Scenes
 
 		var ball = Obj("Football", new Vector3(0, 5, 40));
 		var body = ball.AddComponent<Rigidbody>();
-		body.mass = 3;
+		body.mass = 2;
 		body.useGravity = false;
 		ball.AddComponent<BoxCollider>().size = new Vector3(1, 1, 2);
 		var skin = Obj("Football_New", new Vector3(0, 5, 40));

@@ -12,6 +12,8 @@ public static class Game
 	{
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "tailgate-tests-" + System.Guid.NewGuid() + ".txt");
 		Scenes.Start(scene);
+		GameState.isComputerOnOffense = false;
+		GameState.currentTurn = 0;
 		Host.Wait(0.1f);
 	}
 

@@ -1,0 +1,177 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class OffenseTests
+{
+	// Vs the computer, your drive against the defense given, at the HIKE.
+	public static Offense_toss ToOffense(params Hashtable[] defense)
+	{
+		Game.Start("02_MainMenu_scene");
+		GameState.instance.setGameType(GameType.GameTypeVsComp);
+		GameState.instance.setIsComputerOnOffense(false);
+		GameState.instance.setDefensivePositions(defense.ToList());
+		Application.LoadLevel("Offense_scene");
+		Host.Wait(0.1f);
+		GameState.instance.setWindDirection(0);
+		Host.Tap("Ready!");
+		Host.Wait(6.2f);
+		foreach (string pad in new[] { "FlameDisc", "WallDisc", "WingDisc" })
+			GameObject.FindGameObjectsWithTag(pad)[0].transform.position = new Vector3(55, 1, 100);
+		return Game.Find<Offense_toss>();
+	}
+
+	public static Vector2 BallOnScreen()
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(Game.Find<Offense_toss>().ball.position);
+		return new Vector2(p.x, Screen.height - p.y);
+	}
+
+	public static void Toss(float dx, float dy)
+	{
+		Vector2 b = BallOnScreen();
+		Host.Drag(b.x, b.y, b.x + dx, b.y + dy, 0.4f);
+	}
+
+	static Offense_GUI Gui { get { return Camera.main.GetComponent<Offense_GUI>(); } }
+
+	static void SetBallZ(float z)
+	{
+		Transform ball = Game.Find<Offense_toss>().ball;
+		ball.position = new Vector3(ball.position.x, ball.position.y, z);
+		Host.Wait(0.1f);
+	}
+
+	static List<string> Results() { return GameState.instance.getDownResults().Select(h => h["result"] + "/" + h["powerups"]).ToList(); }
+
+	static bool ShowsWithin(string text, float seconds)
+	{
+		for (float t = 0; t < seconds; t += Engine.FrameTime) { Engine.Frame(); if (Game.Shows(text)) return true; }
+		return false;
+	}
+
+	[Fact]
+	public void WhosUpThenReadyCountsDownToTheHike()
+	{
+		Game.Start("02_MainMenu_scene");
+		Application.LoadLevel("Offense_scene");
+		Host.Wait(0.1f);
+		Assert.True(Game.Shows("You're up!"));
+		Host.Tap("Ready!");
+		Assert.True(Game.Shows("5"));
+		Assert.True(ShowsWithin("1", 4.5f));
+		Assert.True(ShowsWithin("HIKE!", 1.2f));
+	}
+
+	[Fact]
+	public void ATossThatStopsOnTheTableGainsYardsAndStartsTheNextDown()
+	{
+		var toss = ToOffense();
+		Toss(0, 100);
+		Assert.True(ShowsWithin("Yards Gained:", 6));
+		Assert.Equal(new[] { "+26 Yards/NONE" }, Results());
+		Assert.True(Game.Shows("26"));
+		Host.Wait(3.1f);
+		Assert.Equal(2, GameState.instance.getCurrentDown());
+		Assert.Equal(5, toss.ball.position.y);
+		Assert.InRange(toss.ball.position.z, 86.5f, 87.5f);
+	}
+
+	[Fact]
+	public void ABallOffTheTableIsOutOfBoundsAndTheDownIsReplayedFromTheSameSpot()
+	{
+		var toss = ToOffense();
+		SetBallZ(140);
+		Toss(0, 190);
+		Assert.True(ShowsWithin("Out of Bounds!", 6));
+		Assert.Equal(new[] { "OUT OF BOUNDS/NONE" }, Results());
+		Host.Wait(3.1f);
+		Assert.Equal(2, GameState.instance.getCurrentDown());
+		Assert.Equal(140, toss.ball.position.z);
+	}
+
+	[Fact]
+	public void ATouchdownScoresSixThenTheExtraPointKickScoresOne()
+	{
+		var toss = ToOffense();
+		SetBallZ(140);
+		Toss(0, 100);
+		Assert.True(ShowsWithin("TOUCHDOWN!", 6));
+		Assert.Equal(6, GameState.instance.getPlayerOneScore());
+		Host.Wait(3.1f);
+		Assert.Equal(160, toss.ball.position.z);
+		Assert.True(Gui.isExtraPoint || Game.Find<Offense_kick>().enabled);
+		Assert.True(Gui.fieldGoalCam.enabled);
+		Vector2 b = BallOnScreen();
+		Host.Drag(b.x, b.y, b.x, b.y - 100, 0.2f);
+		Assert.True(ShowsWithin("It's Good!", 6));
+		Assert.Equal(7, GameState.instance.getPlayerOneScore());
+		Game.WaitFor("Loading_scene", 4);
+		Assert.Equal(new[] { "TOUCHDOWN, +1 PA/NONE" }, Results());
+		Game.WaitFor("Defense_scene", 4);
+		Assert.True(GameState.instance.getIsComputerOnOffense());
+		Assert.Equal(1, GameState.instance.getCurrentTurn());
+	}
+
+	[Fact]
+	public void AFourthDownThatDoesNotScoreTurnsTheBallOver()
+	{
+		ToOffense();
+		GameState.instance.setCurrentDown(4);
+		Toss(0, 50);
+		Assert.True(ShowsWithin("Turnover!", 6));
+		Assert.Equal(new[] { "TURNOVER!/NONE" }, Results());
+		Game.WaitFor("Loading_scene", 4);
+		Assert.Equal(1, GameState.instance.getCurrentTurn());
+		Assert.Equal("Defense_scene", GameState.instance.getSceneToLoad());
+	}
+
+	[Fact]
+	public void NoTossForTenSecondsLosesTheDown()
+	{
+		ToOffense();
+		Assert.True(ShowsWithin("TIMES UP", 11));
+		Host.Wait(3);
+		Assert.Equal(new[] { "TIMED OUT/NONE" }, Results());
+		Assert.Equal(2, GameState.instance.getCurrentDown());
+	}
+	static Hashtable Defender(string type, float x, float z)
+	{
+		return new Hashtable { { "playerType", type }, { "position", new Vector3(x, 3, z) }, { "path", new[] { new Vector3(x, 3, z), new Vector3(x + 4, 3, z) } } };
+	}
+
+	static Offense_player[] Defenders() { return GameObject.FindGameObjectsWithTag("Defender").Select(d => d.GetComponent<Offense_player>()).ToArray(); }
+
+	[Fact]
+	public void DefendersWalkTheirRoutesAndFreezeWhenTheBallHitsThem()
+	{
+		ToOffense(Defender("originaltackle", -2, 52), Defender("baconback", 30, 120));
+		Offense_player far = Defenders().Single(d => d.playerType == "baconback");
+		Vector3 before = far.transform.position;
+		Host.Wait(0.5f);
+		Assert.NotEqual(before, far.transform.position);
+		Toss(0, 60);
+		for (int i = 0; i < 100 && Game.Find<Offense_toss>().isInAir; i++) Engine.Frame();
+		before = far.transform.position;
+		Host.Wait(0.5f);
+		Assert.Equal(before, far.transform.position);
+		Assert.True(GameObject.FindGameObjectsWithTag("OD_Player").First(g => g.name == "originaltackle").audio.isPlaying);
+		Assert.True(ShowsWithin("Yards Gained:", 6));
+		Host.Wait(3.1f);
+		Host.Wait(0.5f);
+		Assert.NotEqual(before, far.transform.position);
+	}
+
+	[Fact]
+	public void AFizzyFlyerHitInTheAirInterceptsTheBall()
+	{
+		ToOffense(Defender("fizzyflyer", -2, 52));
+		Toss(0, 60);
+		Host.Wait(1);
+		Assert.Contains("FIZZY INTERCEPTED/NONE", Results());
+		Game.WaitFor("Loading_scene", 6);
+		Assert.Equal(1, GameState.instance.getCurrentTurn());
+	}
+}
