@@ -174,4 +174,64 @@ public class OffenseTests
 		Game.WaitFor("Loading_scene", 6);
 		Assert.Equal(1, GameState.instance.getCurrentTurn());
 	}
+
+	static void Kick(float seconds)
+	{
+		Vector2 b = BallOnScreen();
+		Host.Drag(b.x, b.y, b.x, b.y - 100, seconds);
+	}
+
+	[Fact]
+	public void ThirdDownOffersAFieldGoalWhoseKickScoresThreeOrMisses()
+	{
+		ToOffense();
+		GameState.instance.setCurrentDown(2);
+		Toss(0, 50);
+		Assert.True(ShowsWithin("3RD DOWN FIELD GOAL", 10));
+		Assert.True(GameState.instance.isGamePaused());
+		Host.Tap("Play Down");
+		Assert.False(GameState.instance.isGamePaused());
+		Assert.False(Game.Shows("3RD DOWN FIELD GOAL"));
+
+		ToOffense(Defender("originaltackle", 30, 120));
+		GameState.instance.setCurrentDown(2);
+		SetBallZ(100);
+		Toss(0, 50);
+		Assert.True(ShowsWithin("3RD DOWN FIELD GOAL", 10));
+		Host.Tap("Kick Field Goal");
+		Assert.True(Game.Find<Offense_kick>().enabled);
+		Assert.False(Game.Find<Offense_toss>().enabled);
+		Assert.True(Gui.fieldGoalCam.enabled);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("OD_Player"));
+		Kick(0.1f);
+		Assert.True(ShowsWithin("It's Good!", 6));
+		Assert.Equal(3, GameState.instance.getPlayerOneScore());
+		Game.WaitFor("Loading_scene", 4);
+		Assert.Contains("FIELD GOAL!/NONE", Results());
+
+		ToOffense();
+		GameState.instance.setCurrentDown(3);
+		Gui.changeToFieldGoal();
+		Host.Wait(0.1f);
+		Vector2 b = BallOnScreen();
+		Host.Drag(b.x, b.y, b.x + 100, b.y - 20, 0.3f);
+		Assert.True(ShowsWithin("Miss!", 8));
+		Assert.Equal(0, GameState.instance.getPlayerOneScore());
+	}
+
+	[Fact]
+	public void TheTurnPassesAndTheGameEndsAfterTheFourthQuarter()
+	{
+		ToOffense();
+		GameState.instance.setCurrentQuarter(4);
+		GameState.instance.setCurrentTurn(1);
+		GameState.instance.setPlayerTwoScore(3);
+		SetBallZ(160);
+		Gui.changeToFieldGoal();
+		Kick(0.2f);
+		Assert.True(ShowsWithin("It's Good!", 6));
+		Game.WaitFor("WinLose_scene", 4);
+		Assert.Equal(5, GameState.instance.getCurrentQuarter());
+		Assert.True(GameState.instance.getIsCPUWinner());
+	}
 }
