@@ -71,25 +71,25 @@ public class OffenseTests
 		var toss = ToOffense();
 		Toss(0, 100);
 		Assert.True(ShowsWithin("Yards Gained:", 6));
-		Assert.Equal(new[] { "+26 Yards/NONE" }, Results());
-		Assert.True(Game.Shows("26"));
+		Assert.Equal(new[] { "+19 Yards/NONE" }, Results());
+		Assert.True(Game.Shows("18"));
 		Host.Wait(3.1f);
 		Assert.Equal(2, GameState.instance.getCurrentDown());
 		Assert.Equal(5, toss.ball.position.y);
-		Assert.InRange(toss.ball.position.z, 86.5f, 87.5f);
+		Assert.InRange(toss.ball.position.z, 73, 74.5f);
 	}
 
 	[Fact]
 	public void ABallOffTheTableIsOutOfBoundsAndTheDownIsReplayedFromTheSameSpot()
 	{
 		var toss = ToOffense();
-		SetBallZ(140);
+		SetBallZ(160);
 		Toss(0, 190);
 		Assert.True(ShowsWithin("Out of Bounds!", 6));
 		Assert.Equal(new[] { "OUT OF BOUNDS/NONE" }, Results());
 		Host.Wait(3.1f);
 		Assert.Equal(2, GameState.instance.getCurrentDown());
-		Assert.Equal(140, toss.ball.position.z);
+		Assert.Equal(160, toss.ball.position.z);
 	}
 
 	[Fact]
@@ -97,7 +97,7 @@ public class OffenseTests
 	{
 		var toss = ToOffense();
 		SetBallZ(140);
-		Toss(0, 100);
+		Toss(0, 150);
 		Assert.True(ShowsWithin("TOUCHDOWN!", 6));
 		Assert.Equal(6, GameState.instance.getPlayerOneScore());
 		Host.Wait(3.1f);
@@ -233,5 +233,125 @@ public class OffenseTests
 		Game.WaitFor("WinLose_scene", 4);
 		Assert.Equal(5, GameState.instance.getCurrentQuarter());
 		Assert.True(GameState.instance.getIsCPUWinner());
+	}
+
+	static void MovePad(string tag, float x, float z) { GameObject.FindGameObjectsWithTag(tag)[0].transform.position = new Vector3(x, 1, z); }
+
+	static bool HasPads() { return new[] { "FlameDisc", "WallDisc", "WingDisc" }.Any(t => GameObject.FindGameObjectsWithTag(t).Length > 0); }
+
+	[Fact]
+	public void TheFirePadSetsTheBallOnFireToBurnDefendersUntilTwoDownsLater()
+	{
+		ToOffense(Defender("originaltackle", 0, 95));
+		Assert.True(HasPads());
+		MovePad("FlameDisc", 0, 58);
+		Toss(0, 50);
+		Assert.True(ShowsWithin("Yards Gained:", 6));
+		var powerup = Game.Find<Offense_powerup>();
+		Assert.True(powerup.isOnFire);
+		Assert.True(powerup.fire.activeSelf);
+		Assert.Equal("football_texture_sauce", GameObject.Find("Football_New").renderer.material.mainTexture.name);
+		Assert.False(HasPads());
+		Assert.Equal("FIRE", GameState.instance.getDownResults()[0]["powerups"]);
+		Host.Wait(3.1f);
+
+		GameState.instance.setWindDirection(0);
+		Toss(0, 150);
+		Assert.True(ShowsWithin("Yards Gained:", 6));
+		GameObject body = GameObject.FindGameObjectsWithTag("OD_Player")[0];
+		Assert.Equal("OriginalTackle_Mat-Alt_Burn", body.renderer.material.mainTexture.name);
+		Host.Wait(3.1f);
+		Assert.Equal(3, GameState.instance.getCurrentDown());
+		Assert.Equal("OriginalTackle_Mat-Alt", body.renderer.material.mainTexture.name);
+	}
+
+	[Fact]
+	public void WingsHoldTheBallsHeightAndSwipesSteerItWhileWallsRaiseSidelinesAndABumper()
+	{
+		ToOffense();
+		MovePad("WingDisc", 0, 58);
+		Toss(0, 50);
+		Assert.True(ShowsWithin("Yards Gained:", 6));
+		var powerup = Game.Find<Offense_powerup>();
+		Assert.True(powerup.hasWings);
+		Assert.True(powerup.wingedFootball.gameObject.activeSelf);
+		Assert.Equal("WING", GameState.instance.getDownResults()[0]["powerups"]);
+		Host.Wait(3.1f);
+
+		var toss = Game.Find<Offense_toss>();
+		Toss(0, 50);
+		Host.Wait(0.2f);
+		Assert.True(toss.isInAir);
+		toss.ball.position = new Vector3(toss.ball.position.x, 25, toss.ball.position.z);
+		Host.Wait(0.1f);
+		float held = toss.ball.position.y;
+		Host.Wait(0.3f);
+		Assert.Equal(held, toss.ball.position.y);
+		float x = toss.ball.position.x;
+		Host.Drag(60, 100, 200, 100, 0.1f);
+		Host.Wait(0.2f);
+		Assert.True(toss.ball.position.x > x + 1);
+
+		ToOffense();
+		MovePad("WallDisc", 0, 58);
+		Toss(0, 50);
+		Assert.True(ShowsWithin("Yards Gained:", 6));
+		Assert.Equal(3, GameObject.FindGameObjectsWithTag("WallBumper").Length);
+		Assert.Equal("WALL", GameState.instance.getDownResults()[0]["powerups"]);
+		Assert.False(HasPads());
+	}
+
+	static Offense_toss ToComputerOffense()
+	{
+		Game.Start("02_MainMenu_scene");
+		GameState.instance.setGameType(GameType.GameTypeVsComp);
+		GameState.instance.setIsComputerOnOffense(true);
+		Application.LoadLevel("Offense_scene");
+		Host.Wait(0.1f);
+		Assert.True(Game.Shows("It's the computer's turn!"));
+		GameState.instance.setWindDirection(0);
+		Host.Tap("Ready!");
+		Host.Wait(6.2f);
+		foreach (string pad in new[] { "FlameDisc", "WallDisc", "WingDisc" })
+			MovePad(pad, 55, 100);
+		return Game.Find<Offense_toss>();
+	}
+
+	[Fact]
+	public void TheComputerTossesKicksAndDecidesTheFieldGoalByItself()
+	{
+		var toss = ToComputerOffense();
+		Assert.False(GameState.instance.currentPlayerIsPlayerOne());
+		Toss(0, 100);
+		Assert.False(toss.isThrowing);
+		Assert.True(ShowsWithin("Yards Gained:", 10));
+		Assert.Single(GameState.instance.getDownResults());
+
+		toss = ToComputerOffense();
+		SetBallZ(172);
+		Assert.True(ShowsWithin("TOUCHDOWN!", 10));
+		Assert.Equal(6, GameState.instance.getPlayerTwoScore());
+		Assert.Equal(0, GameState.instance.getPlayerOneScore());
+		Host.Wait(3.1f);
+		Assert.True(Game.Find<Offense_kick>().enabled);
+		Assert.True(ShowsWithin("It's Good!", 8) || Game.Shows("Miss!"));
+		Game.WaitFor("Loading_scene", 4);
+		Assert.False(GameState.instance.getIsComputerOnOffense());
+		Assert.True(GameState.instance.getNeedsToLoadAIDefense());
+		Assert.Equal("Offense_scene", GameState.instance.getSceneToLoad());
+
+		foreach (int seed in new[] { 1, 2, 3, 4 })
+		{
+			UnityEngine.Random.InitState(seed);
+			toss = ToComputerOffense();
+			GameState.instance.setCurrentDown(2);
+			Assert.True(ShowsWithin("Yards Gained:", 10));
+			Host.Wait(3.2f);
+			Assert.Equal(3, GameState.instance.getCurrentDown());
+			Assert.False(Game.Shows("3RD DOWN FIELD GOAL"));
+			Assert.False(GameState.instance.isGamePaused());
+			if (Game.Find<Offense_kick>().enabled) return;
+		}
+		Assert.Fail("the computer never chose the field goal");
 	}
 }

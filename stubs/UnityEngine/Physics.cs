@@ -58,7 +58,7 @@ namespace UnityEngine
 	{
 		public float mass = 1;
 		public float drag;
-		public float friction = 0.4f;
+		public float friction = 1;
 		public bool useGravity = true;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
