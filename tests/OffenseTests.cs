@@ -354,4 +354,87 @@ public class OffenseTests
 		}
 		Assert.Fail("the computer never chose the field goal");
 	}
+
+	[Fact]
+	public void TheMenuPausesAndOpensTheQuitPopupSoundOptionsAndInstructions()
+	{
+		ToOffense();
+		Host.Tap("topMenuBtn");
+		Assert.True(GameState.instance.isGamePaused());
+		Host.Tap("SOUND OPTIONS");
+		Assert.True(Game.Shows("BACKGROUND MUSIC"));
+		Host.Tap("back_btn");
+		Assert.True(Gui.enabled);
+		Host.Tap("INSTRUCTIONS");
+		Host.Tap("OK GOT IT");
+		Assert.True(Gui.enabled);
+		Assert.True(Camera.main);
+		Host.Tap("MAIN MENU");
+		Assert.True(Game.Shows("GIVING UP?"));
+		Host.Tap("Cancel");
+		Assert.False(Gui.isMenuOpen || Gui.isQuitPopupOpen);
+		Assert.False(GameState.instance.isGamePaused());
+		Host.Tap("topMenuBtn");
+		Host.Tap("RESUME GAME");
+		Assert.False(GameState.instance.isGamePaused());
+		Host.Tap("topMenuBtn");
+		Host.Tap("MAIN MENU");
+		Host.Tap("QUIT");
+		Assert.Equal("02_MainMenu_scene", Game.Scene);
+	}
+
+	[Fact]
+	public void ScoresGoToThePlayerOnOffenseAndTwoTurnsMakeAQuarter()
+	{
+		Game.Start("02_MainMenu_scene");
+		GameState g = GameState.instance;
+		g.scoreTouchdown();
+		g.scoreExtraPoint();
+		g.switchPlayer();
+		g.scoreFieldGoal();
+		Assert.Equal(7, g.getPlayerOneScore());
+		Assert.Equal(3, g.getPlayerTwoScore());
+		g.incrementCurrentDown();
+		Assert.Equal(2, g.getCurrentDown());
+		Assert.InRange(g.getWindDirection(), -1, 1);
+		for (int turn = 0; turn < 7; turn++) g.incrementCurrentTurn();
+		Assert.Equal(4, g.getCurrentQuarter());
+		Assert.Equal(1, g.getCurrentTurn());
+		g.incrementCurrentTurn();
+		Assert.True(g.getCurrentQuarter() > g.getMaxQuarters());
+		g.resetGame();
+		Assert.Equal(0, g.getPlayerOneScore() + g.getPlayerTwoScore());
+		Assert.Equal(1, g.getCurrentQuarter());
+
+		g.setPowerupEnabled("flame", true);
+		g.setPowerupEnabled("wings", true);
+		g.setPowerupEnabled("wall", false);
+		Assert.False(g.allPowerupsUsed());
+		g.setPowerupEnabled("wall", true);
+		Assert.True(g.allPowerupsUsed());
+	}
+
+	[Fact]
+	public void DefendersWalkOutAndBackAndAreCutBackToTheLineOfScrimmage()
+	{
+		ToOffense(new Hashtable { { "playerType", "baconback" }, { "position", new Vector3(0, 3, 100) }, { "path", new[] { new Vector3(0, 3, 100), new Vector3(0, 3, 104), new Vector3(0, 3, 120) } } });
+		Offense_player walker = Defenders().Single();
+		Assert.True(walker.hasCompletedPath());
+		walker.resetPlayerTurningCount();
+		for (int i = 0; i < 100; i++)
+		{
+			Engine.Frame();
+			Assert.InRange(walker.transform.position.z, 100, 120);
+		}
+		Assert.False(walker.hasCompletedPath());
+		Host.Wait(3.5f);
+		Assert.True(walker.hasCompletedPath());
+
+		walker.updateStepsForScrimmagePosition(185);
+		Assert.Equal(new Vector3(0, 3, 104), walker.transform.position);
+		Assert.Equal(2, walker.path.Length);
+		walker.updateStepsForScrimmagePosition(200);
+		Host.Wait(0.1f);
+		Assert.Empty(Defenders());
+	}
 }
