@@ -175,7 +175,7 @@ public class Offense_GUI : MonoBehaviour
 		}
 		if(GameState.instance.getCurrentPlayerName()!=MultiPlayerManager.instance.getMyPlayerDisplayName())
 		{
-			if(GameState.instance.getGameType()==GameType.GameTypePassAndPlay)
+			if(GameState.instance.getGameType()==GameType.GameTypeVsFriend)
 			{
 				GameState.instance.switchPlayer();
 			}
