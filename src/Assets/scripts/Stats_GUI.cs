@@ -73,7 +73,7 @@ public class Stats_GUI : MonoBehaviour {
             vOffset = h * 0.1f;
             whiteTextStyle.fontSize = (int)(h / 2);
             yellowTextStyle.fontSize = (int)(h / 2);
-            GUI.Label(new Rect(0, area.y + vOffset, Screen.width * 0.32f, h), "24", yellowTextStyle);
+            GUI.Label(new Rect(0, area.y + vOffset, Screen.width * 0.32f, h), GameState.instance.getGamesPlayed().ToString(), yellowTextStyle);
             GUI.Label(new Rect(Screen.width * 0.35f, area.y + vOffset, Screen.width * 0.65f, h), "GAMES PLAYED", whiteTextStyle);
             area.y += Screen.height * 0.1f;
         }
