@@ -99,7 +99,8 @@ public static class Program
 	{
 		Scenes.Start(args.Length > 0 ? args[0] : "00_Splash_scene");
 		Host.Wait(0.1f);
-		Console.Write(Host.Screen());
+		Console.WriteLine(Host.Screen());
+		Console.Out.Flush();
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 		{
@@ -107,7 +108,8 @@ public static class Program
 			Console.WriteLine("> " + line.Trim());
 			try { Host.Run(line.Trim()); }
 			catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
-			Console.Write(Host.Screen());
+			Console.WriteLine(Host.Screen());
+			Console.Out.Flush();
 		}
 	}
 }

@@ -402,9 +402,11 @@ public class OffenseTests
 		Assert.Equal(1, g.getCurrentTurn());
 		g.incrementCurrentTurn();
 		Assert.True(g.getCurrentQuarter() > g.getMaxQuarters());
+		g.incrementCurrentTurn();
 		g.resetGame();
 		Assert.Equal(0, g.getPlayerOneScore() + g.getPlayerTwoScore());
 		Assert.Equal(1, g.getCurrentQuarter());
+		Assert.Equal(0, g.getCurrentTurn());
 
 		g.setPowerupEnabled("flame", true);
 		g.setPowerupEnabled("wings", true);

@@ -117,6 +117,7 @@ public class GameState : MonoBehaviour
         setPlayerTwoScore(0);
         setPlayer(Player.PlayerOne);
         currentQuarter = 1;
+        currentTurn = 0;
         currentDown = 1;
     }
 
