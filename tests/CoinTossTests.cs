@@ -41,11 +41,13 @@ public class CoinTossTests
 		Assert.Empty(GameState.instance.getDefensivePositions());
 	}
 
-	[Fact]
-	public void PassAndPlayTossLeavesTheLoserToPlanTheDefense()
+	// PASS AND PLAY with Ann and Ben, the toss fixed, through to the first defense.
+	public static void PassAndPlay(bool annWins)
 	{
-		Game.Start("EnterName_scene");
-		GameState.instance.setGameType(GameType.GameTypePassAndPlay);
+		Game.Start("02_MainMenu_scene");
+		Host.Tap("PASS AND PLAY");
+		Game.WaitFor("EnterName_scene", 1);
+		Host.Wait(0.1f);
 		Host.Tap("Enter Name");
 		Host.Type("Ann");
 		Host.Tap("Next");
@@ -54,11 +56,17 @@ public class CoinTossTests
 		Host.Tap("Next");
 		Game.WaitFor("05_CoinToss_scene", 1);
 		Host.Wait(0.1f);
-		Game.Find<CoinToss_GUI>().playerOneWon = true;
+		Game.Find<CoinToss_GUI>().playerOneWon = annWins;
 		Host.Wait(0.1f);
-		Assert.True(Game.Shows("Ann WON THE TOSS!"));
+		Assert.True(Game.Shows(annWins ? "Ann WON THE TOSS!" : "Ben WON THE TOSS!"));
 		Host.Tap("Continue");
 		Game.WaitFor("Defense_scene", 4);
+	}
+
+	[Fact]
+	public void PassAndPlayTossLeavesTheLoserToPlanTheDefense()
+	{
+		PassAndPlay(true);
 		Assert.False(GameState.instance.currentPlayerIsPlayerOne());
 		Host.Wait(0.1f);
 		Assert.True(Game.Shows("Ben, you're up!"));

@@ -7,21 +7,7 @@ public class PassAndPlayTests
 	[Fact]
 	public void ThePlayerWhoDidNotPlanTheDefenseThrowsScoresAndPlansTheNextDefense()
 	{
-		Game.Start("02_MainMenu_scene");
-		Host.Tap("PASS AND PLAY");
-		Game.WaitFor("EnterName_scene", 1);
-		Host.Wait(0.1f);
-		Host.Tap("Enter Name");
-		Host.Type("Ann");
-		Host.Tap("Next");
-		Host.Tap("Enter Name");
-		Host.Type("Ben");
-		Host.Tap("Next");
-		Game.WaitFor("05_CoinToss_scene", 1);
-		Host.Wait(0.1f);
-		Game.Find<CoinToss_GUI>().playerOneWon = false;
-		Host.Tap("Continue");
-		Game.WaitFor("Defense_scene", 4);
+		CoinTossTests.PassAndPlay(false);
 		Host.Wait(0.1f);
 		Assert.True(Game.Shows("Ann, you're up!"));
 		Host.Tap("Ready!");
