@@ -54,7 +54,6 @@ namespace UnityEngine
 			set { shared = value; own = true; }
 		}
 
-		public Material sharedMaterial { get { return shared; } set { shared = value; own = false; } }
 		public Material[] materials { get { return new[] { material }; } }
 		internal override void Copied() { own = false; }
 	}
@@ -81,7 +80,6 @@ namespace UnityEngine
 		public bool loop;
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class TextAsset : Object

@@ -159,7 +159,7 @@ namespace UnityEngine
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		// Calls a script's message method by name where it has one, as Unity does.
-		public static void Send(Component c, string message, object arg = null)
+		internal static void Send(Component c, string message, object arg = null)
 		{
 			string key = c.GetType().FullName + "." + message;
 			MethodInfo m;

@@ -123,15 +123,11 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -158,7 +154,7 @@ namespace UnityEngine
 				Bounds b = c.Bounds(Vector3.zero);
 				if (skipInside && b.Contains(ray.origin)) continue;
 				float t = b.Hit(ray);
-				if (t >= 0 && t <= best) { best = t; hit = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t }; }
+				if (t >= 0 && t <= best) { best = t; hit = new RaycastHit { collider = c }; }
 			}
 			return hit.collider != null;
 		}
