@@ -301,7 +301,7 @@ public class OffenseTests
 		Assert.False(HasPads());
 	}
 
-	static Offense_toss ToComputerOffense()
+	static Offense_toss ToComputerOffense(float ballZ = 40)
 	{
 		Game.Start("02_MainMenu_scene");
 		GameState.instance.setGameType(GameType.GameTypeVsComp);
@@ -310,6 +310,7 @@ public class OffenseTests
 		Host.Wait(0.1f);
 		Assert.True(Game.Shows("It's the computer's turn!"));
 		GameState.instance.setWindDirection(0);
+		SetBallZ(ballZ);
 		Host.Tap("Ready!");
 		Host.Wait(6.2f);
 		foreach (string pad in new[] { "FlameDisc", "WallDisc", "WingDisc" })
@@ -327,8 +328,7 @@ public class OffenseTests
 		Assert.True(ShowsWithin("Yards Gained:", 10));
 		Assert.Single(GameState.instance.getDownResults());
 
-		toss = ToComputerOffense();
-		SetBallZ(172);
+		toss = ToComputerOffense(172);
 		Assert.True(ShowsWithin("TOUCHDOWN!", 10));
 		Assert.Equal(6, GameState.instance.getPlayerTwoScore());
 		Assert.Equal(0, GameState.instance.getPlayerOneScore());
