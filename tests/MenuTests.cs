@@ -27,6 +27,7 @@ public class MenuTests
 		Game.Start("02_MainMenu_scene");
 		Host.Tap("1 PLAYER");
 		Assert.Equal("05_CoinToss_scene", Game.Scene);
+		Assert.Null(Game.Find<MainMenuMusic>());
 		Assert.Equal(GameType.GameTypeVsComp, GameState.instance.getGameType());
 
 		Game.Start("02_MainMenu_scene");
@@ -38,9 +39,11 @@ public class MenuTests
 		Game.Start("02_MainMenu_scene");
 		Host.Tap("PLAY A FRIEND");
 		Assert.Equal("02_MainMenu_scene", Game.Scene);
+		MainMenuMusic music = Game.Find<MainMenuMusic>();
 		Host.Tap("settingsOff");
 		Host.Tap("SOUND OPTIONS");
 		Assert.Equal("08_SoundOptions_scene", Game.Scene);
+		Assert.Same(music, Game.Find<MainMenuMusic>());
 		Assert.Equal("02_MainMenu_scene", GameState.instance.getPreviousScene());
 
 		Game.Start("02_MainMenu_scene");

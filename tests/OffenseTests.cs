@@ -110,7 +110,10 @@ public class OffenseTests
 		Assert.Equal(7, GameState.instance.getPlayerOneScore());
 		Game.WaitFor("Loading_scene", 4);
 		Assert.Equal(new[] { "TOUCHDOWN, +1 PA/NONE" }, Results());
+		Assert.True(Game.Find<OffenseMusic>());
 		Game.WaitFor("Defense_scene", 4);
+		Host.Wait(0.1f);
+		Assert.Null(Game.Find<OffenseMusic>());
 		Assert.True(GameState.instance.getIsComputerOnOffense());
 		Assert.Equal(1, GameState.instance.getCurrentTurn());
 	}
