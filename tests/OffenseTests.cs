@@ -7,19 +7,26 @@ using Xunit;
 public class OffenseTests
 {
 	// Vs the computer, your drive against the defense given, at the HIKE.
-	public static Offense_toss ToOffense(params Hashtable[] defense)
+	public static Offense_toss ToOffense(params Hashtable[] defense) { return Drive(false, 40, defense); }
+
+	static Offense_toss ToComputerOffense(float ballZ = 40) { return Drive(true, ballZ, new Hashtable[0]); }
+
+	// A drive vs the computer against the defense given, from the ball's spot, at the HIKE; the pads moved aside.
+	static Offense_toss Drive(bool computerOnOffense, float ballZ, Hashtable[] defense)
 	{
 		Game.Start("02_MainMenu_scene");
 		GameState.instance.setGameType(GameType.GameTypeVsComp);
-		GameState.instance.setIsComputerOnOffense(false);
+		GameState.instance.setIsComputerOnOffense(computerOnOffense);
 		GameState.instance.setDefensivePositions(defense.ToList());
 		Application.LoadLevel("Offense_scene");
 		Host.Wait(0.1f);
+		Assert.True(Game.Shows(computerOnOffense ? "It's the computer's turn!" : "You're up!"));
 		GameState.instance.setWindDirection(0);
+		SetBallZ(ballZ);
 		Host.Tap("Ready!");
 		Host.Wait(6.2f);
 		foreach (string pad in new[] { "FlameDisc", "WallDisc", "WingDisc" })
-			GameObject.FindGameObjectsWithTag(pad)[0].transform.position = new Vector3(55, 1, 100);
+			MovePad(pad, 55, 100);
 		return Game.Find<Offense_toss>();
 	}
 
@@ -302,23 +309,6 @@ public class OffenseTests
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("WallBumper").Length);
 		Assert.Equal("WALL", GameState.instance.getDownResults()[0]["powerups"]);
 		Assert.False(HasPads());
-	}
-
-	static Offense_toss ToComputerOffense(float ballZ = 40)
-	{
-		Game.Start("02_MainMenu_scene");
-		GameState.instance.setGameType(GameType.GameTypeVsComp);
-		GameState.instance.setIsComputerOnOffense(true);
-		Application.LoadLevel("Offense_scene");
-		Host.Wait(0.1f);
-		Assert.True(Game.Shows("It's the computer's turn!"));
-		GameState.instance.setWindDirection(0);
-		SetBallZ(ballZ);
-		Host.Tap("Ready!");
-		Host.Wait(6.2f);
-		foreach (string pad in new[] { "FlameDisc", "WallDisc", "WingDisc" })
-			MovePad(pad, 55, 100);
-		return Game.Find<Offense_toss>();
 	}
 
 	[Fact]
