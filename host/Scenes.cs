@@ -43,8 +43,6 @@ public static class Scenes
 			string folder = Path.Combine(AppContext.BaseDirectory, "Documents");
 			for (int i = 1; i <= 20; i++)
 				typeof(MultiPlayerManager).GetField("setupFile" + i).SetValue(manager, new TextAsset(File.ReadAllText(Path.Combine(folder, "DefensiveSetup" + i + ".txt"))));
-			UnityEngine.Object.DontDestroyOnLoad(state);
-			UnityEngine.Object.DontDestroyOnLoad(manager);
 		});
 		Application.LoadLevel(scene);
 		Engine.Frame();

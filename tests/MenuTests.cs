@@ -15,6 +15,7 @@ public class MenuTests
 		Assert.Equal("00_Splash_scene", Game.Scene);
 		Host.Wait(0.6f);
 		Assert.Equal("02_MainMenu_scene", Game.Scene);
+		Assert.True(GameState.instance != null && MultiPlayerManager.instance != null);
 
 		Game.Start("00_Splash_scene");
 		Host.TapAt(160, 240);

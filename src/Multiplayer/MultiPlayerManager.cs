@@ -71,6 +71,7 @@ public class MultiPlayerManager : MonoBehaviour
 	
 	public virtual void Awake()
 	{
+		instance = this;
 		DontDestroyOnLoad(instance);
 	}
 	

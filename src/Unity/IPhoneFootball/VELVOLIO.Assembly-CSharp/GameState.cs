@@ -69,6 +69,7 @@ public class GameState : MonoBehaviour
 
     public virtual void Awake()
     {
+        instance = this;
         DontDestroyOnLoad(instance);
     }
 
