@@ -104,6 +104,8 @@ public class MenuTests
 		var sliders = GUI.lastFrame.Where(c => c.kind == "Slider").ToList();
 		Host.Drag(sliders[0].rect.x + 1, sliders[0].rect.y + 7, sliders[0].rect.x + sliders[0].rect.width * 0.8f, sliders[0].rect.y + 7);
 		Assert.Equal(8, GameState.instance.getCurrentMusicLevel());
+		Host.TapAt(sliders[1].rect.x + sliders[1].rect.width / 2, sliders[1].rect.y + 7);
+		Assert.True(Game.Find<SoundOptions_GUI>().fxSample.audio.isPlaying);
 		var buttons = GUI.lastFrame.Where(c => c.text == "soundFull").ToList();
 		Host.TapAt(buttons[1].rect.x + 5, buttons[1].rect.y + 5);
 		Assert.Equal(10, GameState.instance.getCurrentSoundLevel());

@@ -89,9 +89,9 @@ public class SoundOptions_GUI : MonoBehaviour {
 		
 		float sliderX = (Screen.width-sliderW)/2;
 		float sliderY = globalSliderSource.y+ (globalSliderSource.height*0.8f) + btnSize/2 - SLIDER_HEIGHT/2;
-		Rect sliderFXSource = new Rect(sliderX, Screen.height*0.1f, sliderW, SLIDER_HEIGHT);
+		Rect sliderFXSource = new Rect(sliderX, sliderY, sliderW, SLIDER_HEIGHT);
 		
-		if (Input.GetMouseButtonUp(0) && sliderFXSource.Contains(Input.mousePosition)) { 
+		if (Input.GetMouseButtonUp(0) && sliderFXSource.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y))) { 
 			fxSample.audio.Play();	
 		}
 		
