@@ -62,6 +62,11 @@ public class EndOfGameTests
 		Load("WinLose_scene");
 		Assert.True(Game.Shows("YOU LOSE!"));
 
+		Setup(GameType.GameTypeVsFriend, 3, 10);
+		GameState.instance.setPlayer(Player.PlayerTwo);
+		Load("WinLose_scene");
+		Assert.True(Game.Shows("YOU WON!"));
+
 		Setup(GameType.GameTypePassAndPlay, 0, 3);
 		Load("WinLose_scene");
 		Assert.True(Game.Shows("Ben WON!"));
@@ -95,6 +100,12 @@ public class EndOfGameTests
 		labels = GUI.lastFrame.Where(c => c.kind == "Label").Select(c => c.text).ToList();
 		Assert.Equal(new[] { "Ann", "14", "Ben", "7" }, labels.Skip(labels.IndexOf("Ann")).Take(4));
 		Assert.Equal(2, GameState.instance.getGamesPlayed());
+
+		Setup(GameType.GameTypeVsFriend, 3, 10);
+		GameState.instance.setPlayer(Player.PlayerTwo);
+		Load("Score_scene");
+		labels = GUI.lastFrame.Where(c => c.kind == "Label").Select(c => c.text).ToList();
+		Assert.Equal(new[] { "YOU", "10", MultiPlayerManager.instance.getOpponentPlayerDisplayName(), "3" }, labels.Skip(labels.IndexOf("YOU")).Take(4));
 	}
 
 	[Fact]

@@ -187,12 +187,12 @@ public class Score_GUI : MonoBehaviour {
 			string youStr = "YOU";
 			string oppName = multiManger.getOpponentPlayerDisplayName();
 			
-			winnerName = (GameState.instance.currentPlayerIsPlayerOne()) ? youStr : oppName;
-			winnerPts = p1Score;
+			winnerName = ((p1Score >= p2Score) == GameState.instance.currentPlayerIsPlayerOne()) ? youStr : oppName;
+			winnerPts = (p1Score >= p2Score) ? p1Score : p2Score;
 			
 			
-			loserName = (GameState.instance.currentPlayerIsPlayerOne()) ? oppName : youStr;
-			loserPts = p2Score;
+			loserName = (winnerName == youStr) ? oppName : youStr;
+			loserPts = (p1Score >= p2Score) ? p2Score : p1Score;
 			
 		}
 		

@@ -50,7 +50,7 @@ public class WinLose_GUI : MonoBehaviour
 			var playerOneScore = GameState.instance.getPlayerOneScore();
             var playerTwoScore = GameState.instance.getPlayerTwoScore();
 			
-			if ((GameState.instance.currentPlayerIsPlayerOne() && (playerOneScore >= playerTwoScore)))
+			if ((GameState.instance.currentPlayerIsPlayerOne() ? (playerOneScore >= playerTwoScore) : (playerTwoScore >= playerOneScore)))
 			{
 				isWin = true;
 			}
