@@ -41,6 +41,11 @@ public class EndOfGameTests
 		foreach (string text in new[] { "PASS AND PLAY", "4TH QUARTER", "Ann", "Ben", "BEN'S LAST PLAY" })
 			Assert.True(Game.Shows(text), text);
 		Assert.Equal(4, GUI.lastFrame.Count(c => c.text == "--"));
+
+		Game.Find<Transition_GUI>().isMenuOpen = true;
+		Host.Wait(0.1f);
+		Drawn menu = GUI.lastFrame.First(c => c.text == "menuBG"), last = GUI.lastFrame.First(c => c.text == "INSTRUCTIONS");
+		Assert.True(last.rect.y + last.rect.height <= menu.rect.y + menu.rect.height);
 	}
 
 	[Fact]

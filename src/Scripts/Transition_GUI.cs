@@ -315,7 +315,7 @@ public class Transition_GUI : MonoBehaviour
         GUI.DrawTexture(topMenuImage, menuBG);
         var newMenuHeight = menuHeight * 0.97f;
         var space = 0.05f * menuHeight;
-        var buttonWidth = (newMenuHeight - (space * 3)) / 2;
+        var buttonWidth = (newMenuHeight - (space * 4)) / 3;
         var newMenuRect = new Rect(space, space + topBarHeight, topMenuImage.width - (space * 2), buttonWidth);
         menuBtnStyle.fontSize = (int)(buttonWidth / 2);
         menuBtnStyle.padding.top = (int)(buttonWidth / 6);
