@@ -277,7 +277,7 @@ public class GameState : MonoBehaviour
 	
 	public virtual void setIsComputerOnOffense(bool isOnOffense)
 	{
-		if (currentGameType != 0)
+		if (getGameType() != GameType.GameTypeVsComp)
 		{
 			return;
 		}
@@ -421,7 +421,7 @@ public class GameState : MonoBehaviour
 
     public virtual void resetDefensivePurchasePoints()
     {
-        currentDefensivePurchasePoints = 4;
+        currentDefensivePurchasePoints = getDefaultDefensivePurchasePoints();
     }
 
     public virtual int getCurrentDefensivePurchasePoints()

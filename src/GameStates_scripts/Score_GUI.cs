@@ -79,7 +79,7 @@ public class Score_GUI : MonoBehaviour {
 			MultiPlayerManager.instance.ReportAchievement("50_GP");
 		}
 		
-		bool wonSinglePlayer1500 = (GameState.instance.getPlayerOneScore() > GameState.instance.getPlayerTwoScore() && GameState.instance.getGameType() == 0);
+		bool wonSinglePlayer1500 = (GameState.instance.getPlayerOneScore() > GameState.instance.getPlayerTwoScore() && GameState.instance.getGameType() == GameType.GameTypeVsComp);
 		if (wonSinglePlayer1500) { 
 			MultiPlayerManager.instance.ReportAchievement("1_GW");
 		
@@ -118,7 +118,7 @@ public class Score_GUI : MonoBehaviour {
 
 		MultiPlayerManager multiManger = MultiPlayerManager.instance;
 		
-		if (multiManger.isMultiplayerGame() && multiManger.getPlayState() == 3) { 
+		if (multiManger.isMultiplayerGame() && multiManger.getPlayState() == (int)PlayStates.QUIT) { 
 			
 			GUI.Label(headerSource, "OPPONENT FORFEITED", headerLblStyle);
 			
@@ -144,7 +144,7 @@ public class Score_GUI : MonoBehaviour {
 		int loserPts = 0; 
 	 
 		
-		if (GameState.instance.getGameType() == 0) {
+		if (GameState.instance.getGameType() == GameType.GameTypeVsComp) {
 			
 			// winner - loser - name
 			winnerName = (p1Score > p2Score) ? "YOU" : "COMPUTER" ;

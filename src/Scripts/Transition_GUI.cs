@@ -187,20 +187,20 @@ public class Transition_GUI : MonoBehaviour
         GUISetup();
         if (MultiPlayerManager.instance.isMultiplayerGame())
         {
-            var playState = MultiPlayerManager.instance.getPlayState();
-            if (playState == 0)
+            var playState = (PlayStates)MultiPlayerManager.instance.getPlayState();
+            if (playState == PlayStates.COINFLIP)
             {
                 showCoinFlipMP();
             }
-            else if (playState == 1)
+            else if (playState == PlayStates.OFFENSE)
             {
                 showOffenseMP();
             }
-            else if (playState == 2)
+            else if (playState == PlayStates.DEFENSE)
             {
                 showDefenseMP();
             }
-            else if (playState == 3)
+            else if (playState == PlayStates.QUIT)
             {
                 Application.LoadLevel("02_MainMenu_scene");
             }

@@ -25,11 +25,11 @@ public class Loading : MonoBehaviour
             ((Transition_GUI)gameObject.GetComponent(typeof(Transition_GUI))).enabled = true;
         }
         
-        if(GameState.instance.getSceneToLoad() == "Defense_scene" || (GameState.instance.getSceneToLoad()== "Offense_scene" && GameState.instance.getGameType() == 0 && GameState.instance.getCurrentTurn() == 1 && GameState.currentQuarter == 1))
+        if(GameState.instance.getSceneToLoad() == "Defense_scene" || (GameState.instance.getSceneToLoad()== "Offense_scene" && GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getCurrentTurn() == 1 && GameState.currentQuarter == 1))
         {
             ((Transition_GUI)gameObject.GetComponent(typeof(Transition_GUI))).enabled = true;
         }
-        else if(GameState.instance.getSceneToLoad() == "Defense_scene" || (GameState.instance.getSceneToLoad()== "Offense_scene" && GameState.instance.getGameType() == 0 && GameState.currentQuarter > 1))
+        else if(GameState.instance.getSceneToLoad() == "Defense_scene" || (GameState.instance.getSceneToLoad()== "Offense_scene" && GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.currentQuarter > 1))
         {
             ((Transition_GUI)gameObject.GetComponent(typeof(Transition_GUI))).enabled = true;
         }

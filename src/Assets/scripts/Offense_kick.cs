@@ -128,7 +128,7 @@ public class Offense_kick : UnityEngine.MonoBehaviour
 
 				if (GameState.instance.getCurrentQuarter() <= GameState.instance.getMaxQuarters()) {
 
-					if (GameState.instance.getGameType() == 0 && GameState.instance.getIsComputerOnOffense()) {
+					if (GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getIsComputerOnOffense()) {
 						GameState.instance.resetDowns();
 						GameState.instance.setNeedsToLoadAIDefense(true);
 						GameState.instance.setIsComputerOnOffense(false);
@@ -184,7 +184,7 @@ public class Offense_kick : UnityEngine.MonoBehaviour
 	
 	public virtual void OnMouseDown()
 	{
-		if (!(this.enabled) || (GameState.instance.getGameType() == 0 && GameState.instance.getIsComputerOnOffense()) || isInAir || guiScript.isShowingFieldGoal || guiScript.isShowingFieldGoalPrompt) {
+		if (!(this.enabled) || (GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getIsComputerOnOffense()) || isInAir || guiScript.isShowingFieldGoal || guiScript.isShowingFieldGoalPrompt) {
 			return;
 		}
 		
@@ -202,7 +202,7 @@ public class Offense_kick : UnityEngine.MonoBehaviour
 	
 	public virtual void OnMouseUp()
 	{
-		if (!(this.enabled) || (GameState.instance.getGameType() == 0 && GameState.instance.getIsComputerOnOffense()) || isPlayFinished || guiScript.isShowingFieldGoal || guiScript.isShowingFieldGoalPrompt) {
+		if (!(this.enabled) || (GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getIsComputerOnOffense()) || isPlayFinished || guiScript.isShowingFieldGoal || guiScript.isShowingFieldGoalPrompt) {
 			return;
 		}
 

@@ -165,11 +165,11 @@ public class Offense_GUI : MonoBehaviour
 		kickScript = (Offense_kick)ball.GetComponent(typeof(Offense_kick));
 		getDefense();
 		
-		if(GameState.isComputerOnOffense && GameState.instance.getGameType()==0)
+		if(GameState.isComputerOnOffense && GameState.instance.getGameType()==GameType.GameTypeVsComp)
 		{
 			GameState.instance.setPlayer(Player.PlayerTwo);
 		}
-		else if(!GameState.isComputerOnOffense && GameState.instance.getGameType()==0)
+		else if(!GameState.isComputerOnOffense && GameState.instance.getGameType()==GameType.GameTypeVsComp)
 		{
 			GameState.instance.setPlayer(Player.PlayerOne);
 		}
