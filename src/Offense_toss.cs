@@ -236,8 +236,8 @@ public class Offense_toss : MonoBehaviour {
 				GameObject[] odTags = GameObject.FindGameObjectsWithTag("Defender");
 				
 				foreach (GameObject odTag in odTags) {
-					Offense_player ug = (Offense_player) odTag.GetComponent("Offense_player");
-					ug.updateStepsForScrimmagePosition(ball.position.z);
+					Offense_player defender = (Offense_player) odTag.GetComponent("Offense_player");
+					defender.updateStepsForScrimmagePosition(ball.position.z);
 				}
 			}
 		}
@@ -595,8 +595,8 @@ public class Offense_toss : MonoBehaviour {
 		GameObject[] odTags = GameObject.FindGameObjectsWithTag("OD_Player");
 		
 		foreach (GameObject odTag in odTags) {
-			Offense_player ug = (Offense_player) odTag.transform.parent.gameObject.GetComponent("Offense_player");
-			ug.freeze(shouldFreeze);
+			Offense_player defender = (Offense_player) odTag.transform.parent.gameObject.GetComponent("Offense_player");
+			defender.freeze(shouldFreeze);
 		}
 		
 	}

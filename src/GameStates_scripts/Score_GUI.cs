@@ -79,8 +79,8 @@ public class Score_GUI : MonoBehaviour {
 			MultiPlayerManager.instance.ReportAchievement("50_GP");
 		}
 		
-		bool wonSinglePlayer1500 = (GameState.instance.getPlayerOneScore() > GameState.instance.getPlayerTwoScore() && GameState.instance.getGameType() == GameType.GameTypeVsComp);
-		if (wonSinglePlayer1500) { 
+		bool wonSinglePlayerGame = (GameState.instance.getPlayerOneScore() > GameState.instance.getPlayerTwoScore() && GameState.instance.getGameType() == GameType.GameTypeVsComp);
+		if (wonSinglePlayerGame) { 
 			MultiPlayerManager.instance.ReportAchievement("1_GW");
 		
 		}

@@ -315,10 +315,10 @@ public class Transition_GUI : MonoBehaviour
         GUI.DrawTexture(topMenuImage, menuBG);
         var newMenuHeight = menuHeight * 0.97f;
         var space = 0.05f * menuHeight;
-        var buttonWidth = (newMenuHeight - (space * 4)) / 3;
-        var newMenuRect = new Rect(space, space + topBarHeight, topMenuImage.width - (space * 2), buttonWidth);
-        menuBtnStyle.fontSize = (int)(buttonWidth / 2);
-        menuBtnStyle.padding.top = (int)(buttonWidth / 6);
+        var buttonHeight = (newMenuHeight - (space * 4)) / 3;
+        var newMenuRect = new Rect(space, space + topBarHeight, topMenuImage.width - (space * 2), buttonHeight);
+        menuBtnStyle.fontSize = (int)(buttonHeight / 2);
+        menuBtnStyle.padding.top = (int)(buttonHeight / 6);
         if (GUI.Button(newMenuRect, "MAIN MENU", menuBtnStyle))
         {
             GameState.instance.unpauseGame();
@@ -331,7 +331,7 @@ public class Transition_GUI : MonoBehaviour
 			Application.LoadLevel("02_MainMenu_scene");
         }
         // The space between the menu buttons
-        newMenuRect.y += (float)(space + buttonWidth);
+        newMenuRect.y += (float)(space + buttonHeight);
         // The Sound Options Pop-up
         if (GUI.Button(newMenuRect, "SOUND OPTIONS", menuBtnStyle))
         {
@@ -339,7 +339,7 @@ public class Transition_GUI : MonoBehaviour
             this.enabled = false;
         }
         // The space between the menu buttons
-        newMenuRect.y += (float)(space + buttonWidth);
+        newMenuRect.y += (float)(space + buttonHeight);
         // Instructions for the game
         if (GUI.Button(newMenuRect, "INSTRUCTIONS", menuBtnStyle))
         {

@@ -20,7 +20,7 @@ public class Instructions_GUI : MonoBehaviour
         
         scrollPosition.y = 0;
         btnStyle.fontSize = 30;
-        var isiPadTwo = iPhoneSettings.generation == iPhoneGeneration.iPad1Gen;
+        var isiPadOne = iPhoneSettings.generation == iPhoneGeneration.iPad1Gen;
         var isiPadRetina3 = iPhoneSettings.generation == iPhoneGeneration.iPad2Gen || iPhoneSettings.generation == iPhoneGeneration.iPad3Gen || iPhoneSettings.generation == iPhoneGeneration.iPad4Gen || iPhoneSettings.generation == iPhoneGeneration.iPadMini1Gen || iPhoneSettings.generation == iPhoneGeneration.iPadUnknown;
         var DPI = Screen.dpi;
         if(SystemInfo.systemMemorySize > 400 && DPI != 0)
@@ -29,7 +29,7 @@ public class Instructions_GUI : MonoBehaviour
             btnStyle.fontSize = 45;
         }
         
-        if(isiPadTwo)
+        if(isiPadOne)
         {
             instructionsPNG = Resources.Load("TailgateInstructions_iPad2_lowrez") as Texture;
             btnStyle.fontSize = 45;
@@ -40,7 +40,7 @@ public class Instructions_GUI : MonoBehaviour
             btnStyle.fontSize = 60;
         }
 
-        if(isAndroidTablet && !isiPadTwo && !isiPadRetina3)
+        if(isAndroidTablet && !isiPadOne && !isiPadRetina3)
         {
             instructionsPNG = Resources.Load("TailgateInstructions_androidTablet") as Texture;
             btnStyle.fontSize = 60;

@@ -97,25 +97,25 @@ public class MainMenu_GUI : MonoBehaviour
         GUI.DrawTexture(logo_rect, logo, ScaleMode.ScaleToFit, true, 0);
 
         var buttonRect_y = Screen.height * 0.25f;
-        Rect gameCenterRect = new Rect((Screen.width - buttonWidth)/2,
+        Rect btn1vsAI_rect = new Rect((Screen.width - buttonWidth)/2,
                         buttonRect_y,
                         buttonWidth,
                         buttonHeight);
-        AudioSource audio_gameCenter;
-        if(GUI.Button(gameCenterRect, onePlayer, btnStyle))
+        AudioSource audio_1vsAI;
+        if(GUI.Button(btn1vsAI_rect, onePlayer, btnStyle))
         {
-            audio_gameCenter = (AudioSource)GetComponent(typeof(AudioSource));
-            audio_gameCenter.clip = hapticAudio;
-            audio_gameCenter.audio.Play();
+            audio_1vsAI = (AudioSource)GetComponent(typeof(AudioSource));
+            audio_1vsAI.clip = hapticAudio;
+            audio_1vsAI.audio.Play();
             GameState.instance.setGameType(GameType.GameTypeVsComp);
             StartCoroutine(LetSoundPlay());
             Application.LoadLevel("05_CoinToss_scene");
         }
-		gameCenterRect.x += buttonWidth*textLeftShift;
-		gameCenterRect.width -= buttonWidth*textLeftShift;
-		lblStyle.padding.top = (int)(gameCenterRect.height/4);
-		lblStyle.fontSize = (int)(gameCenterRect.height/2);
-		GUI.Label(gameCenterRect, onePlayer, lblStyle);
+		btn1vsAI_rect.x += buttonWidth*textLeftShift;
+		btn1vsAI_rect.width -= buttonWidth*textLeftShift;
+		lblStyle.padding.top = (int)(btn1vsAI_rect.height/4);
+		lblStyle.fontSize = (int)(btn1vsAI_rect.height/2);
+		GUI.Label(btn1vsAI_rect, onePlayer, lblStyle);
 
         buttonRect_y = buttonRect_y + buttonHeight;
         Rect btn1vs1_rect = new Rect((Screen.width - buttonWidth)/2,
@@ -136,14 +136,14 @@ public class MainMenu_GUI : MonoBehaviour
 		GUI.Label(btn1vs1_rect, passAndPlay, lblStyle);
 		
         buttonRect_y = buttonRect_y + buttonHeight;
-        Rect btn1vsAI_rect = new Rect((Screen.width - buttonWidth)/2,
+        Rect gameCenterRect = new Rect((Screen.width - buttonWidth)/2,
                         buttonRect_y,
                         buttonWidth,
                         buttonHeight);
-        GUI.Button(btn1vsAI_rect, playAFriend, btnStyle);
-		btn1vsAI_rect.x += buttonWidth*textLeftShift;
-		btn1vsAI_rect.width -= buttonWidth*textLeftShift;
-		GUI.Label(btn1vsAI_rect, playAFriend, lblStyle);
+        GUI.Button(gameCenterRect, playAFriend, btnStyle);
+		gameCenterRect.x += buttonWidth*textLeftShift;
+		gameCenterRect.width -= buttonWidth*textLeftShift;
+		GUI.Label(gameCenterRect, playAFriend, lblStyle);
         
         Rect settingsRect = new Rect(Screen.width - settingsSize, 0, settingsSize, settingsSize);
         if(!isSettingsOpen)

@@ -39,20 +39,20 @@ public class Offense_camera_main : UnityEngine.MonoBehaviour
 		if (iPhoneInput.touchCount > 0) {
 
 			iPhoneTouch touch = iPhoneInput.touches[0];
-			iPhoneTouchPhase _switch1 = touch.phase;
-			if (_switch1 == UnityEngine.iPhoneTouchPhase.Began) {
+			iPhoneTouchPhase phase = touch.phase;
+			if (phase == UnityEngine.iPhoneTouchPhase.Began) {
 				couldBeSwipe = true;
 				startPos = touch.position;
 				startTime = Time.time;
 			}
-			else if (_switch1 == UnityEngine.iPhoneTouchPhase.Moved) {
+			else if (phase == UnityEngine.iPhoneTouchPhase.Moved) {
 				if (!(Mathf.Abs(touch.position.y - startPos.y) <= comfortZone))
 					couldBeSwipe = false;
 			}
-			else if (_switch1 == UnityEngine.iPhoneTouchPhase.Stationary) {
+			else if (phase == UnityEngine.iPhoneTouchPhase.Stationary) {
 				couldBeSwipe = false;
 			}
-			else if (_switch1 == UnityEngine.iPhoneTouchPhase.Ended) {
+			else if (phase == UnityEngine.iPhoneTouchPhase.Ended) {
 
 				if (((Offense_powerup)ball.GetComponent(typeof(Offense_powerup))).hasWings && ((Offense_toss)ball.GetComponent(typeof(Offense_toss))).isInAir && !((Offense_toss)ball.GetComponent(typeof(Offense_toss))).isRolling && !((Offense_toss)ball.GetComponent(typeof(Offense_toss))).hitCollider) {
 						

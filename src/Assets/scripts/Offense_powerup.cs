@@ -96,9 +96,9 @@ public class Offense_powerup : UnityEngine.MonoBehaviour
 			}
 
 			isActivated = true;
-			UnityEngine.GameObject BallOfPower = null;
-			BallOfPower = UnityEngine.GameObject.Find("Main Camera");
-			Offense_GUI powerScript = (Offense_GUI) BallOfPower.GetComponent(typeof(Offense_GUI));
+			UnityEngine.GameObject mainCamera = null;
+			mainCamera = UnityEngine.GameObject.Find("Main Camera");
+			Offense_GUI powerScript = (Offense_GUI) mainCamera.GetComponent(typeof(Offense_GUI));
 			powerScript.destroyPowerupPads();
 
 		}

@@ -523,8 +523,8 @@ public class Offense_GUI : MonoBehaviour
 		Rect topBarRect = new Rect(0,0,Screen.width,topBarHeight);
 		GUI.DrawTexture (topBarRect,topBar,ScaleMode.StretchToFill,true,0);
 		float barPadding = 0;
-		int eighthWidth = Screen.width/6;
-		Rect btnRect = new Rect (barPadding,barPadding,eighthWidth,topBarRect.height);
+		int sixthWidth = Screen.width/6;
+		Rect btnRect = new Rect (barPadding,barPadding,sixthWidth,topBarRect.height);
 		btnStyle.padding.top=btnStyle.padding.bottom=btnStyle.padding.left=btnStyle.padding.right = (int)(topBarRect.height/4);
 		if(GUI.Button(btnRect,topMenuBtn,btnStyle))
 		{
@@ -540,11 +540,11 @@ public class Offense_GUI : MonoBehaviour
 			}
 		}
 		
-		showGUIWind(barPadding,eighthWidth);
+		showGUIWind(barPadding,sixthWidth);
 		
-		showGUIDownQuarter(barPadding,eighthWidth);
+		showGUIDownQuarter(barPadding,sixthWidth);
 		
-		showGUIScore(barPadding,eighthWidth);
+		showGUIScore(barPadding,sixthWidth);
 		
 	}
 	
@@ -607,7 +607,7 @@ public class Offense_GUI : MonoBehaviour
 	public virtual void showGUIWind(float padding,float width)
 	{
 		int wind = GameState.instance.getWindDirection();
-		String windDirection = "WIND";
+		String windLabel = "WIND";
 		
 		Rect lineOneRect = new Rect (width-2, 0,4,topBarHeight);
 		GUI.DrawTexture (lineOneRect,topDivider,ScaleMode.StretchToFill,true,0);
@@ -620,7 +620,7 @@ public class Offense_GUI : MonoBehaviour
 						width-(verBarPadding*2),
 						(lineOneRect.height/2)-(verBarPadding));
 		windStyle.fontSize = (int)(topBarHeight/3.5f);
-		GUI.Label(lineOneRect,windDirection,windStyle);
+		GUI.Label(lineOneRect,windLabel,windStyle);
 
         lineOneRect = new Rect(verBarPadding+width,
                         (topBarHeight/2)+(verBarPadding/2),
@@ -1012,9 +1012,9 @@ public class Offense_GUI : MonoBehaviour
 	{	
 		GameObject[] wallBumpers = null; 
 		wallBumpers = GameObject.FindGameObjectsWithTag("WallBumper");
-		foreach(GameObject ua in wallBumpers)
+		foreach(GameObject wallBumper in wallBumpers)
 		{
-			 ua.SetActive(false);
+			 wallBumper.SetActive(false);
 		}
 	}
 	

@@ -845,20 +845,20 @@ public class Defense_GUI : MonoBehaviour {
 	
 
 
-	Rect timesUpRect = new Rect((popupW - labelX)/2 + popupPos.x, popupPos.y + popupH/2 - (0.2f*popupH), labelX, labelH);
+	Rect whosUpRect = new Rect((popupW - labelX)/2 + popupPos.x, popupPos.y + popupH/2 - (0.2f*popupH), labelX, labelH);
 	
-	popupStyle.fontSize = (int)((timesUpRect.height *2.0f)/3.0f);
+	popupStyle.fontSize = (int)((whosUpRect.height *2.0f)/3.0f);
 	
 	//show different stuff depending on game type
-	string action2Text = null;
+	string whosUpTitle = null;
 	if (GameState.instance.getGameType() == GameType.GameTypePassAndPlay)
 	{
-		action2Text = GameState.instance.getCurrentPlayerName()+", you're up!";
+		whosUpTitle = GameState.instance.getCurrentPlayerName()+", you're up!";
 	} else {
-		action2Text = "You're up!";
+		whosUpTitle = "You're up!";
 	}
 	
-	GUI.Label(timesUpRect,action2Text,popupStyle);
+	GUI.Label(whosUpRect,whosUpTitle,popupStyle);
 	
 	//define the button rect
 	float btnW = 0.8f * popupW;
