@@ -372,7 +372,7 @@ public class GameState : MonoBehaviour
 
     public virtual float getCurrentMusicLevel()
     {
-        return (float)((!PlayerPrefs.HasKey(musicLevelKey) ? musicLevel : PlayerPrefs.GetInt(musicLevelKey)));
+        return !PlayerPrefs.HasKey(musicLevelKey) ? musicLevel : PlayerPrefs.GetInt(musicLevelKey);
     }
 
     public virtual void setSoundLevel(System.Object newLevel)
@@ -382,12 +382,12 @@ public class GameState : MonoBehaviour
 
     public virtual float getCurrentSoundLevel()
     {
-        return (float)((!PlayerPrefs.HasKey(soundLevelKey) ? soundLevel : PlayerPrefs.GetInt(soundLevelKey)));
+        return !PlayerPrefs.HasKey(soundLevelKey) ? soundLevel : PlayerPrefs.GetInt(soundLevelKey);
     }
 
     public virtual int getGamesPlayed()
     {
-        return !PlayerPrefs.HasKey(gamesPlayedKey) ? gamesPlayed : Boo.Lang.Runtime.RuntimeServices.UnboxInt32(PlayerPrefs.GetInt(gamesPlayedKey));
+        return !PlayerPrefs.HasKey(gamesPlayedKey) ? gamesPlayed : PlayerPrefs.GetInt(gamesPlayedKey);
     }
 
     public virtual void incrementGamesPlayed()
@@ -550,10 +550,10 @@ public class GameState : MonoBehaviour
 	
     public virtual void Main()
     {
-        instance = ((GameState)(FindObjectOfType(typeof(GameState))));
+        instance = (GameState)FindObjectOfType(typeof(GameState));
         if (instance == null)
         {
-            Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("Could not locate an GameState object. \n", "You have to have exactly one GameState in the scene."));
+            Debug.Log("Could not locate an GameState object. \n" + "You have to have exactly one GameState in the scene.");
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 
-using UnityScript.Lang;
-
 [Serializable]
 public enum GameType
 {

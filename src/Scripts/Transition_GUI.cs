@@ -1,9 +1,6 @@
 using System;
 
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Transition_GUI : MonoBehaviour
@@ -266,7 +263,7 @@ public class Transition_GUI : MonoBehaviour
     /// Shows the small black bar at the top of the play area.
     public virtual void showTopBar()
     {
-        var image = new Rect(0, 0, Screen.width, (float)topBarHeight);
+        var image = new Rect(0, 0, Screen.width, topBarHeight);
         GUI.DrawTexture(image, topBar);
         
         var barWidth = Screen.width / 6;
@@ -282,12 +279,12 @@ public class Transition_GUI : MonoBehaviour
 			}
             
             //	Divider between "visual Menu" and center area
-            image = new Rect(barWidth - 2, 0, 4, (float)topBarHeight);
+            image = new Rect(barWidth - 2, 0, 4, topBarHeight);
             GUI.DrawTexture(image, topDivider);
         }
         
         //	Practice or Vs Friend
-        image = new Rect(barWidth, 0, Screen.width - (2 * barWidth), (float)topBarHeight);
+        image = new Rect(barWidth, 0, Screen.width - (2 * barWidth), topBarHeight);
         headerLabelStyle.fontSize = (int)(image.height / 2);
         headerLabelStyle.padding.top = (int)(image.height * 0.15f);
         if (GameState.instance.getGameType() == GameType.GameTypeVsComp)
@@ -331,7 +328,7 @@ public class Transition_GUI : MonoBehaviour
 			Application.LoadLevel("02_MainMenu_scene");
         }
         // The space between the menu buttons
-        newMenuRect.y += (float)(space + buttonHeight);
+        newMenuRect.y += space + buttonHeight;
         // The Sound Options Pop-up
         if (GUI.Button(newMenuRect, "SOUND OPTIONS", menuBtnStyle))
         {
@@ -339,7 +336,7 @@ public class Transition_GUI : MonoBehaviour
             this.enabled = false;
         }
         // The space between the menu buttons
-        newMenuRect.y += (float)(space + buttonHeight);
+        newMenuRect.y += space + buttonHeight;
         // Instructions for the game
         if (GUI.Button(newMenuRect, "INSTRUCTIONS", menuBtnStyle))
         {
@@ -353,7 +350,7 @@ public class Transition_GUI : MonoBehaviour
     {
         var imgHeight = this.topBarHeight * 0.75f;
         var image = new Rect(0, topBarHeight, Screen.width, imgHeight);
-        GUI.DrawTexture(image, (Texture)lightGreyTexture);
+        GUI.DrawTexture(image, lightGreyTexture);
         
         bannerStyle.fontSize = (int)(topBarHeight * 0.3f);
         bannerStyle.padding.top = (int)(topBarHeight * 0.15f);
@@ -556,11 +553,11 @@ public class Transition_GUI : MonoBehaviour
         
         var backgroundY = (Screen.height - bottomBgHeight);
         var backgroundImage = new Rect(0, backgroundY, Screen.width, bottomBgHeight);
-        GUI.DrawTexture(backgroundImage, (Texture)darkGreyTexture);
+        GUI.DrawTexture(backgroundImage, darkGreyTexture);
         
         var line2Height = 10;
         var line2Image = new Rect(0, Screen.height - bottomBgHeight - line2Height, Screen.width, line2Height);
-        GUI.DrawTexture(line2Image, (Texture)whiteTexture);
+        GUI.DrawTexture(line2Image, whiteTexture);
         
         var bottomDetailsHeader1Y = Screen.height * 0.08f;
         var labelHeight = bottomDetailsHeader1Y;

@@ -1,7 +1,5 @@
 using System;
 
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -71,7 +69,7 @@ public class WinLose_GUI : MonoBehaviour
         var bottomImageBarHeight = 0.125f * Screen.height;
         var bottomImageWidth = 5.4f * bottomImageBarHeight;
         
-        if ((! (bottomImageWidth <= Screen.width)))
+        if (bottomImageWidth > Screen.width)
         {
             bottomImageWidth = Screen.width;
             bottomImageBarHeight = (bottomImageWidth / 5.4f);

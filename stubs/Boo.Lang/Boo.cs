@@ -13,8 +13,5 @@ namespace Boo.Lang.Runtime
 	{
 		// Any number to an int, dropping what follows the point.
 		public static int UnboxInt32(object value) { return (int)Convert.ToDouble(value); }
-
-		// UnityScript's + on two values of any type where one is a string: their texts joined.
-		public static string op_Addition(object a, object b) { return Convert.ToString(a) + Convert.ToString(b); }
 	}
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class Offense_player : UnityEngine.MonoBehaviour
@@ -59,7 +57,7 @@ public class Offense_player : UnityEngine.MonoBehaviour
 		lockX = true;
 
 		int i;
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length(path); i++) {
+		for (i = 0; i < path.Length; i++) {
 			path[i].x = this.transform.position.x;
 		}
 	}
@@ -69,7 +67,7 @@ public class Offense_player : UnityEngine.MonoBehaviour
 		lockY = true;
 
 		int i;
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length(path); i++) {
+		for (i = 0; i < path.Length; i++) {
 			path[i].y = this.transform.position.y;
 		}
 	}
@@ -79,7 +77,7 @@ public class Offense_player : UnityEngine.MonoBehaviour
 		lockZ = true;
 
 		int i;
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length(path); i++) {
+		for (i = 0; i < path.Length; i++) {
 			path[i].z = this.transform.position.z;
 		}
 	}
@@ -128,8 +126,8 @@ public class Offense_player : UnityEngine.MonoBehaviour
 
 		}
 
-		if (step > UnityScript.Lang.Extensions.get_length(path)) {
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(UnityScript.Lang.Extensions.get_length(path), ", "), step));
+		if (step > path.Length) {
+			UnityEngine.Debug.Log(path.Length + ", " + step);
 		}
 		
 		UnityEngine.Vector3 destination = path[ step ];
@@ -141,7 +139,7 @@ public class Offense_player : UnityEngine.MonoBehaviour
 			this.transform.position = destination;
 			speedDelta -= distance;
 			
-			if ((step + 1 == UnityScript.Lang.Extensions.get_length(path) && currentDirection == 1) || ((step - 1 < 0) && currentDirection == -1)) {
+			if ((step + 1 == path.Length && currentDirection == 1) || ((step - 1 < 0) && currentDirection == -1)) {
 				currentDirection *= -1;
 				directionCounter++;
 			}
@@ -192,12 +190,10 @@ public class Offense_player : UnityEngine.MonoBehaviour
 		position -= 93;
 
 		List<UnityEngine.Vector3> newPath = new List<UnityEngine.Vector3>();
-		int tempStep = 0;
-		for (int i = 0; i < UnityScript.Lang.Extensions.get_length(path); i++) {
+		for (int i = 0; i < path.Length; i++) {
 			UnityEngine.Vector3 point = path[i];
 			if (point.z > position + minimumDistance) {
 				newPath.Add(point);
-				tempStep++;
 			}
 		}
 
@@ -206,7 +202,7 @@ public class Offense_player : UnityEngine.MonoBehaviour
 		}
 		else {
 			path = new UnityEngine.Vector3[newPath.Count];
-			for (int j = 0; j < UnityScript.Lang.Extensions.get_length(path); j++) {
+			for (int j = 0; j < path.Length; j++) {
 				path[j] = newPath[j];
 			}
 

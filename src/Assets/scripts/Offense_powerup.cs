@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Offense_powerup : UnityEngine.MonoBehaviour
@@ -30,9 +29,9 @@ public class Offense_powerup : UnityEngine.MonoBehaviour
 	{
 		if (fire.activeSelf) {
 			if ((fireStartDown > 0 && GameState.instance.getCurrentDown() - fireStartDown > 1) || !isOnFire) {
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("Fire Active Self = ", fire.activeSelf));
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("Fire Start Down = ", fireStartDown));
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("Is On Fire = ", isOnFire));
+				UnityEngine.Debug.Log("Fire Active Self = " + fire.activeSelf);
+				UnityEngine.Debug.Log("Fire Start Down = " + fireStartDown);
+				UnityEngine.Debug.Log("Is On Fire = " + isOnFire);
 				douseDefenders();
 			}
 		}
@@ -46,8 +45,7 @@ public class Offense_powerup : UnityEngine.MonoBehaviour
 				isOnFire = true;
 				MultiPlayerManager.instance.ReportAchievement("flame_pu");
 				isPlayerOne = GameState.instance.currentPlayerIsPlayerOne();
-				UnityEngine.GameObject ball = null;
-				ball = UnityEngine.GameObject.Find("Football_New");
+				UnityEngine.GameObject ball = UnityEngine.GameObject.Find("Football_New");
 				ball.renderer.material.mainTexture = UnityEngine.Resources.Load("football_texture_sauce") as UnityEngine.Texture;
 				GameState.instance.setPowerupEnabled("flame", isPlayerOne);
 
@@ -80,13 +78,13 @@ public class Offense_powerup : UnityEngine.MonoBehaviour
 					UnityEngine.AudioSource audio = (UnityEngine.AudioSource) other.GetComponent(typeof(UnityEngine.AudioSource));
 					audio.Play();
 
-					UnityEngine.Vector3 leftWallPosition = new UnityEngine.Vector3((float)60, 0.11f, 98.4f);
-					UnityEngine.Vector3 rightWallPosition = new UnityEngine.Vector3((float)-60, 0.11f, 98.4f);
-					UnityEngine.Vector3 bumperPosition = new UnityEngine.Vector3((float)0, (float)0, (float)200);
+					UnityEngine.Vector3 leftWallPosition = new UnityEngine.Vector3(60, 0.11f, 98.4f);
+					UnityEngine.Vector3 rightWallPosition = new UnityEngine.Vector3(-60, 0.11f, 98.4f);
+					UnityEngine.Vector3 bumperPosition = new UnityEngine.Vector3(0, 0, 200);
 
 					UnityEngine.Transform leftWallClone = (UnityEngine.Transform) UnityEngine.Object.Instantiate(sideline_wall, leftWallPosition, UnityEngine.Quaternion.identity);
 					UnityEngine.Transform rightWallClone = (UnityEngine.Transform) UnityEngine.Object.Instantiate(sideline_wall, rightWallPosition, UnityEngine.Quaternion.identity);
-					UnityEngine.Transform bumperClone = (UnityEngine.Transform) UnityEngine.Object.Instantiate(endzone_Bumper, bumperPosition, UnityEngine.Quaternion.Euler((float)0, (float)90, (float)0));
+					UnityEngine.Transform bumperClone = (UnityEngine.Transform) UnityEngine.Object.Instantiate(endzone_Bumper, bumperPosition, UnityEngine.Quaternion.Euler(0, 90, 0));
 
 					UnityEngine.Vector3 bumperScale = bumperClone.transform.localScale;
 					bumperScale.z = 120;
@@ -96,8 +94,7 @@ public class Offense_powerup : UnityEngine.MonoBehaviour
 			}
 
 			isActivated = true;
-			UnityEngine.GameObject mainCamera = null;
-			mainCamera = UnityEngine.GameObject.Find("Main Camera");
+			UnityEngine.GameObject mainCamera = UnityEngine.GameObject.Find("Main Camera");
 			Offense_GUI powerScript = (Offense_GUI) mainCamera.GetComponent(typeof(Offense_GUI));
 			powerScript.destroyPowerupPads();
 
@@ -107,13 +104,13 @@ public class Offense_powerup : UnityEngine.MonoBehaviour
 	public virtual void setDefenderOnFire(UnityEngine.GameObject player)
 	{
 		if (!(player.renderer.material.mainTexture.name.Contains("_Burn"))) {
-			player.renderer.material.mainTexture = UnityEngine.Resources.Load(RuntimeServices.op_Addition(player.renderer.material.mainTexture.name, "_Burn")) as UnityEngine.Texture;
+			player.renderer.material.mainTexture = UnityEngine.Resources.Load(player.renderer.material.mainTexture.name + "_Burn") as UnityEngine.Texture;
 		}
 	}
 	
 	public virtual void douseDefender(UnityEngine.GameObject player)
 	{
-		player.renderer.material = (UnityEngine.Material) UnityEngine.Resources.Load(player.renderer.material.mainTexture.name.Replace("_Burn", string.Empty), typeof(UnityEngine.Material)) as UnityEngine.Material;
+		player.renderer.material = UnityEngine.Resources.Load(player.renderer.material.mainTexture.name.Replace("_Burn", string.Empty), typeof(UnityEngine.Material)) as UnityEngine.Material;
 	}
 	
 	public virtual void douseDefenders()
@@ -134,7 +131,7 @@ public class Offense_powerup : UnityEngine.MonoBehaviour
 		int i;
 		
 		for (i = 0; i < defenders.Length; i++) {
-			UnityEngine.GameObject defender = (UnityEngine.GameObject) defenders[ i ];
+			UnityEngine.GameObject defender = defenders[ i ];
 			defender.collider.isTrigger = false;
 		}
 	}
