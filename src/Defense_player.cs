@@ -132,13 +132,12 @@ public class Defense_player : MonoBehaviour {
 	}
 
 	public virtual void OnMouseDown (){
-		bool qnguiState = true;
 		Defense_GUI dguiObject = (Defense_GUI)Camera.main.GetComponent(typeof(Defense_GUI));
-		if(dguiObject.isMenuOpen == qnguiState) {
+		if(dguiObject.isMenuOpen) {
 			return;
 		}
 		QuitPopup qguiObject = (QuitPopup)Camera.main.GetComponent(typeof(QuitPopup));
-		if(qguiObject.enabled == qnguiState) {
+		if(qguiObject.enabled) {
 			return;
 		}
 
@@ -234,13 +233,9 @@ public class Defense_player : MonoBehaviour {
 
 		RaycastHit hit;
 
-		Vector3 temp4 = this.transform.position;
-		float newVal2;
-		temp4.y = newVal2 = this.iconSetY;
-		Vector3 temp5;
-		this.transform.position = temp5 = temp4;
-		hit = new RaycastHit()
-		;
+		Vector3 position = this.transform.position;
+		position.y = this.iconSetY;
+		this.transform.position = position;
 		if (!Physics.Raycast(this.transform.position, new Vector3(0, -1, 0), out hit, Mathf.Infinity) || hit.collider.CompareTag(this.Table.tag) == false)
 		{		//this prevents the player from being placed somewhere off the table; it basically becomes a piece of garbage		
 			this.destroyClone();
@@ -295,8 +290,7 @@ public class Defense_player : MonoBehaviour {
 		if(this.isDrawingLine && !this.isLineLimitReached) {
 			if (!this.linePoints.Contains(this.transform.position))
 			{		
-				var temp6 = this.transform.position;
-				this.linePoints.Add(temp6);
+				this.linePoints.Add(this.transform.position);
 			}
 			Vector3 newPos = Camera.main.ScreenToWorldPoint(new Vector3(mousePos.x, mousePos.y,Camera.main.transform.position.y - this.routeEndPoint.y));
 			this.linePoints.Add(newPos);

@@ -711,19 +711,16 @@ public class Offense_toss : MonoBehaviour {
 	///
 	public virtual void computerDragX () {
 		if (Mathf.Abs(computerXGoal - ball.position.x) <= computerDragSpeed) {
-			float temp = computerXGoal;
 			Vector3 ballPosition = ball.position;
-			ballPosition.x = temp;
+			ballPosition.x = computerXGoal;
 			ball.position = ballPosition;
 		} else if (computerXGoal > ball.position.x) {
-			float temp = ball.position.x + computerDragSpeed;
 			Vector3 ballPosition = ball.position;
-			ballPosition.x = temp;
+			ballPosition.x = ball.position.x + computerDragSpeed;
 			ball.position = ballPosition;
 		} else {
-			float temp = ball.position.x - computerDragSpeed;
 			Vector3 ballPosition = ball.position;
-			ballPosition.x = temp;
+			ballPosition.x = ball.position.x - computerDragSpeed;
 			ball.position = ballPosition;
 		}
 	}
@@ -733,19 +730,16 @@ public class Offense_toss : MonoBehaviour {
 	///
 	public virtual void computerDragY () {
 		if (Mathf.Abs(computerYGoal - ball.position.y) <= computerDragSpeed) {
-			float temp = computerYGoal;
 			Vector3 ballPosition = ball.position;
-			ballPosition.y = temp;
+			ballPosition.y = computerYGoal;
 			ball.position = ballPosition;
 		} else if (computerYGoal > ball.position.y) {
-			float temp = ball.position.y + computerDragSpeed;
 			Vector3 ballPosition = ball.position;
-			ballPosition.y = temp;
+			ballPosition.y = ball.position.y + computerDragSpeed;
 			ball.position = ballPosition;
 		} else {
-			float temp = ball.position.y - computerDragSpeed;
 			Vector3 ballPosition = ball.position;
-			ballPosition.y = temp;
+			ballPosition.y = ball.position.y - computerDragSpeed;
 			ball.position = ballPosition;
 		}
 	}

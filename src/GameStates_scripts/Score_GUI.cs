@@ -159,12 +159,12 @@ public class Score_GUI : MonoBehaviour {
 		else if (GameState.instance.getGameType() == GameType.GameTypePassAndPlay) { 
 			
 			// winner - loser - name
-			winnerName = (p1Score > p2Score) ? GameState.instance.getPlayerOneName()+"" : GameState.instance.getPlayerTwoName()+"" ;
-			loserName = (winnerName == GameState.instance.getPlayerOneName()+"") ? GameState.instance.getPlayerTwoName()+"" : GameState.instance.getPlayerOneName()+"";
+			winnerName = (p1Score > p2Score) ? GameState.instance.getPlayerOneName() : GameState.instance.getPlayerTwoName() ;
+			loserName = (winnerName == GameState.instance.getPlayerOneName()) ? GameState.instance.getPlayerTwoName() : GameState.instance.getPlayerOneName();
 						
 			// winner - loser - pts		
-			winnerPts = (winnerName == GameState.instance.getPlayerOneName()+"" ) ? p1Score : p2Score;
-			loserPts = (winnerName == GameState.instance.getPlayerOneName()+"" ) ? p2Score : p1Score;
+			winnerPts = (winnerName == GameState.instance.getPlayerOneName() ) ? p1Score : p2Score;
+			loserPts = (winnerName == GameState.instance.getPlayerOneName() ) ? p2Score : p1Score;
 			
 			
 		}

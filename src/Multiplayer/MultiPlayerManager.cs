@@ -550,11 +550,11 @@ public class MultiPlayerManager : MonoBehaviour
 		if (string.IsNullOrEmpty(downResults) || downResults.Length == 0)
 			return list;
 		
-		var arr = downResults.Split("&"[0]);
+		var arr = downResults.Split('&');
 		for (int i = 0 ; i < arr.Length; i++)
 		{
 			var ht = new Hashtable();
-			var pair = arr[i].Split("|"[0]);
+			var pair = arr[i].Split('|');
 			ht["result"] = pair[0];
 			ht["powerups"] = pair[1];
 			
@@ -581,7 +581,7 @@ public class MultiPlayerManager : MonoBehaviour
 	
 	public virtual Vector3[] stringToVector3Array(string str)
 	{
-		var arr = str.Split("&"[0]);
+		var arr = str.Split('&');
 		Vector3[] output = new Vector3[arr.Length];
 		
 		for (int i = 0; i < arr.Length; i++)
@@ -608,7 +608,7 @@ public class MultiPlayerManager : MonoBehaviour
 	
 	public virtual Vector3 stringToVector3(string v)
 	{
-		var pair = v.Split("|"[0]);
+		var pair = v.Split('|');
 		return new Vector3(UnityScript.Lang.UnityBuiltins.parseFloat(pair[0]), UnityScript.Lang.UnityBuiltins.parseFloat(pair[1]), UnityScript.Lang.UnityBuiltins.parseFloat(pair[2]));
 	}
 	
@@ -650,19 +650,19 @@ public class MultiPlayerManager : MonoBehaviour
 	
 	public virtual List<Hashtable> stringToScores(string scoreString)
 	{
-		var scoreStrArr = scoreString.Split("&"[0]);
+		var scoreStrArr = scoreString.Split('&');
 		var scores = new List<Hashtable>();
 		
 		
 		string[] rawScore = null;
-		rawScore = scoreStrArr[0].Split("|"[0]);
+		rawScore = scoreStrArr[0].Split('|');
 		Hashtable myScore = new Hashtable();
 		myScore["player_id"] = rawScore[0];
 		myScore["player_number"] = UnityScript.Lang.UnityBuiltins.parseInt(rawScore[1]);
 		myScore["score"] = UnityScript.Lang.UnityBuiltins.parseInt(rawScore[2]);
 		scores.Add(myScore);
 		
-		rawScore = scoreStrArr[1].Split("|"[0]);
+		rawScore = scoreStrArr[1].Split('|');
 		Hashtable opponentScore = new Hashtable();
 		opponentScore["player_id"] = rawScore[0];
 		opponentScore["player_number"] = UnityScript.Lang.UnityBuiltins.parseInt(rawScore[1]);
@@ -802,8 +802,7 @@ public class MultiPlayerManager : MonoBehaviour
 			
 			var randomInt = UnityEngine.Random.Range(1, num);
 			
-			var rawData = preHash["Setup-" + randomInt];
-			ht = (Hashtable) rawData;
+			ht = (Hashtable) preHash["Setup-" + randomInt];
 		}
 		else
 		{

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Prime31;
 
 [Serializable]
 public class OffenseMusic : MonoBehaviour
@@ -23,7 +22,7 @@ public class OffenseMusic : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		if (instance != null && instance != this || Application.loadedLevelName != (string.IsNullOrEmpty("Offense_scene") ? "08_SoundOptions_scene" : "Offense_scene"))
+		if (instance != null && instance != this || Application.loadedLevelName != "Offense_scene")
 		{
 			Destroy(gameObject);
 			return;

@@ -155,7 +155,7 @@ public class Offense_GUI : MonoBehaviour
 	#endregion main GUI
 	
 	private bool goPlayed;
-	public new virtual void Start (  )
+	public virtual void Start (  )
 	{
 		dpi=Screen.dpi;
 		endTime = Time.time+15;
@@ -251,7 +251,7 @@ public class Offense_GUI : MonoBehaviour
 		}
 	}
 	
-	public new virtual void  Update (  )
+	public virtual void  Update (  )
 	{
 		topBarHeight = .1f*Screen.height;
 		if(!tossScript.isInAir && !(countdown>0) && !tossScript.isRolling)
@@ -282,7 +282,7 @@ public class Offense_GUI : MonoBehaviour
 
 	
 	
-	public new virtual void  OnGUI (  )
+	public virtual void  OnGUI (  )
 	{
 		if(isMenuOpen && !isQuitPopupOpen)
 		{
@@ -367,7 +367,7 @@ public class Offense_GUI : MonoBehaviour
 		if(!(countdown <=0))
 		{
 			showGenericPopupWithText(""+Mathf.Ceil(countdown));
-			ball.rigidbody.constraints = (RigidbodyConstraints)(RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ);
+			ball.rigidbody.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
 		}
 		else
 		{
@@ -591,7 +591,7 @@ public class Offense_GUI : MonoBehaviour
 		{
 			((Instructions_GUI)(gameObject.GetComponent(typeof(Instructions_GUI)))).enabled = true;
 			this.enabled=false;
-			((Camera)(camera)).enabled=false;
+			camera.enabled=false;
 		}
 		menuBtnRect.y=menuBtnRect.y+(innerPadding+btnHeight);
 		if(GUI.Button(menuBtnRect,"RESUME GAME",menuBtnStyle))
@@ -1010,8 +1010,7 @@ public class Offense_GUI : MonoBehaviour
 	
 	public virtual void turnOffWalls()
 	{	
-		GameObject[] wallBumpers = null; 
-		wallBumpers = GameObject.FindGameObjectsWithTag("WallBumper");
+		GameObject[] wallBumpers = GameObject.FindGameObjectsWithTag("WallBumper");
 		foreach(GameObject wallBumper in wallBumpers)
 		{
 			 wallBumper.SetActive(false);

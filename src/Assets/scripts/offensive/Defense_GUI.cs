@@ -507,7 +507,7 @@ public class Defense_GUI : MonoBehaviour {
 		float height = Screen.height * 0.025f;
 		Rect pos = new Rect(0,topBarHeight,Screen.width,height);
 		
-		GUI.DrawTexture(pos,(Texture)whiteTexture,ScaleMode.StretchToFill,true,0.0f);
+		GUI.DrawTexture(pos,whiteTexture,ScaleMode.StretchToFill,true,0.0f);
 		
 		//calculate the timer bar colors:
 		Texture2D countdownTexture = new Texture2D(1,1);
@@ -534,14 +534,14 @@ public class Defense_GUI : MonoBehaviour {
 			currentB = yellowB;
 		}
 		
-		countdownTexture.SetPixel(1,1,new Color((float)currentR/255.0f,(float)currentG/255.0f,(float)currentB/255.0f,1));
+		countdownTexture.SetPixel(1,1,new Color(currentR/255.0f,currentG/255.0f,currentB/255.0f,1));
 		countdownTexture.Apply();
 		
 		//draw the countdown bar
 		float countdownWidth = (Screen.width * countdown)/initialCountdown;
 		
 		pos = new Rect(Screen.width-countdownWidth,topBarHeight,countdownWidth,height);
-		GUI.DrawTexture(pos,(Texture)countdownTexture,ScaleMode.StretchToFill,true,0.0f);
+		GUI.DrawTexture(pos,countdownTexture,ScaleMode.StretchToFill,true,0.0f);
 	}
 	
 	//hash-ify players - defense should have its own list
@@ -599,8 +599,7 @@ public class Defense_GUI : MonoBehaviour {
 		
 		//fix the text
 		float vertCenterOffset = 0.17f * buttonHeight;
-		Vector2 offset = playerProfilesButtonStyle.contentOffset;
-		playerProfilesButtonStyle.contentOffset = offset = new Vector2(offset.x,vertCenterOffset);
+		playerProfilesButtonStyle.contentOffset = new Vector2(playerProfilesButtonStyle.contentOffset.x,vertCenterOffset);
 		
 		//draw opener for the player options
 		
@@ -630,7 +629,7 @@ public class Defense_GUI : MonoBehaviour {
 		buttonPlayerPointValueStyle.fontSize = (int)playerPointSize;
 		
 		float yPos = Screen.height - footerHeight;
-		GUI.DrawTexture(new Rect(0,yPos,(float)Screen.width,(float)5),(Texture)whiteTexture,ScaleMode.StretchToFill,true,0.0f);
+		GUI.DrawTexture(new Rect(0,yPos,Screen.width,5),whiteTexture,ScaleMode.StretchToFill,true,0.0f);
 		yPos += 5;
 		
 		//we need to provide cushion for the text because by default anchor is upper right
@@ -691,7 +690,7 @@ public class Defense_GUI : MonoBehaviour {
 		float yPos = Screen.height - height2;
 		GUI.Box(new Rect(0,yPos,Screen.width, height2),string.Empty,whiteBG);
 		
-		GUI.DrawTexture(new Rect(0,yPos - 3,Screen.width,3),(Texture)greyTexture,ScaleMode.StretchToFill,true,0.0f);
+		GUI.DrawTexture(new Rect(0,yPos - 3,Screen.width,3),greyTexture,ScaleMode.StretchToFill,true,0.0f);
 		
 		float buttonX = Screen.width - buttonWidth - buttonPadding;
 		float buttonY = yPos - buttonHeight;
@@ -735,7 +734,7 @@ public class Defense_GUI : MonoBehaviour {
 			btnStyle.alignment = TextAnchor.MiddleCenter;
 			
 			//draw the icon
-			GUI.Label(new Rect(divider,yPos + verticalPadding,iconWidth,iconHeight - (2*verticalPadding)),new GUIContent((Texture)(Resources.Load(icon+"_red") as Texture2D)), btnStyle);
+			GUI.Label(new Rect(divider,yPos + verticalPadding,iconWidth,iconHeight - (2*verticalPadding)),new GUIContent(Resources.Load(icon+"_red") as Texture2D), btnStyle);
 			//draw the name
 			GUI.Label(new Rect(divider + iconWidth, yPos, topWidth,height/2),name.ToUpper(),drawerPlayerNameStyle);
 			
