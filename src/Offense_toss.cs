@@ -675,6 +675,7 @@ public class Offense_toss : MonoBehaviour {
 			
 			// let AI start dragging the football
 			isComputerDraggingBall = true;
+			windApplied = false;
 		} 
 		
 		// if AI has been assigned a throw and not yet reached its values

@@ -199,6 +199,7 @@ public class OffenseTests
 		Toss(0, 50);
 		Assert.True(ShowsWithin("3RD DOWN FIELD GOAL", 10));
 		Assert.True(GameState.instance.isGamePaused());
+		Assert.False(Game.Shows("popupBG"));
 		Host.Tap("Play Down");
 		Assert.False(GameState.instance.isGamePaused());
 		Assert.False(Game.Shows("3RD DOWN FIELD GOAL"));
@@ -332,6 +333,21 @@ public class OffenseTests
 		Assert.False(GameState.instance.getIsComputerOnOffense());
 		Assert.True(GameState.instance.getNeedsToLoadAIDefense());
 		Assert.Equal("Offense_scene", GameState.instance.getSceneToLoad());
+
+		// the wind blows on the computer's second down as on its first
+		var drift = new float[2];
+		for (int i = 0; i < 2; i++)
+		{
+			UnityEngine.Random.InitState(7);
+			toss = ToComputerOffense();
+			Assert.True(ShowsWithin("Yards Gained:", 10));
+			Host.Wait(3.2f);
+			GameState.instance.setWindDirection(i * 2 - 1);
+			for (float t = 0; t < 10 && !toss.isInAir; t += Engine.FrameTime) Engine.Frame();
+			Host.Wait(0.5f);
+			drift[i] = toss.ball.position.x;
+		}
+		Assert.True(drift[1] > drift[0] + 1, drift[0] + " " + drift[1]);
 
 		foreach (int seed in new[] { 1, 2, 3, 4 })
 		{

@@ -292,7 +292,7 @@ public class Offense_GUI : MonoBehaviour
 		{
 			if(!(ball.position.y<=0))
 			{
-				if(!(isShowingFieldGoal && isShowingFieldGoalPrompt))
+				if(!isShowingFieldGoal && !isShowingFieldGoalPrompt)
 				{
 					if(!isShowingTurnover && !isShowingTouchdown && !kickScript.enabled)
 					{
@@ -968,7 +968,7 @@ public class Offense_GUI : MonoBehaviour
 		AudioSource[] sounds = gameObject.GetComponents<AudioSource>();
 		AudioSource dingSound= sounds[3];
 		dingSound.loop=isLooping;
-		if(isLooping)
+		if(isLooping && !dingSound.isPlaying)
 		{
 			dingSound.Play();
 		}
@@ -988,7 +988,8 @@ public class Offense_GUI : MonoBehaviour
 	{
 		AudioSource[] sounds = gameObject.GetComponents<AudioSource>();
 		AudioSource whistleSound = sounds[5];
-		whistleSound.Play();
+		if(!whistleSound.isPlaying)
+			whistleSound.Play();
 	}
 	
 	public virtual void setPlayerMaterial(string playerMat)
