@@ -63,7 +63,7 @@ public class Score_GUI : MonoBehaviour {
 			MultiPlayerManager.instance.ReportAchievement("all_pu");
 		}
 		
-		bool attainedSO = ((GameState.instance.getPlayerOneScore() == 0 && GameState.instance.getPlayerTwoScore() != 0) || (GameState.instance.getPlayerOneScore() != 0 && GameState.instance.getPlayerTwoScore() == 0));
+		bool attainedSO = ((GameState.instance.getPlayerOneScore() == 0 && GameState.instance.getPlayerTwoScore() != 0 && GameState.instance.getGameType() != GameType.GameTypeVsComp) || (GameState.instance.getPlayerOneScore() != 0 && GameState.instance.getPlayerTwoScore() == 0));
 		if (attainedSO) { 
 			MultiPlayerManager.instance.ReportAchievement("SO");
 		}

@@ -247,7 +247,8 @@ public class Offense_kick : UnityEngine.MonoBehaviour
 	public virtual void OnTriggerEnter(UnityEngine.Collider other)
 	{
 		if (other.gameObject.tag == "FGCollider") {
-			MultiPlayerManager.instance.ReportAchievement("1_FG");
+			if (!(GameState.instance.getGameType() == GameType.GameTypeVsComp && GameState.instance.getIsComputerOnOffense()))
+				MultiPlayerManager.instance.ReportAchievement("1_FG");
 			isFieldGoalSuccess = true;
 
 			if (guiScript.isExtraPoint)
