@@ -77,6 +77,7 @@ public class Defense_GUI : MonoBehaviour {
 	Texture2D greyTexture;
 	Texture2D whiteTexture;
 	Texture2D yellowTexture;
+	Texture2D countdownTexture;
 	
 	
 	public GUIStyle btnStyle;
@@ -510,7 +511,8 @@ public class Defense_GUI : MonoBehaviour {
 		GUI.DrawTexture(pos,whiteTexture,ScaleMode.StretchToFill,true,0.0f);
 		
 		//calculate the timer bar colors:
-		Texture2D countdownTexture = new Texture2D(1,1);
+		if (countdownTexture == null)
+		countdownTexture = new Texture2D(1,1);
 
 		if (countdown < flashTime)
 		{
