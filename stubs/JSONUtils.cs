@@ -34,13 +34,22 @@ public static class JSONUtils
 	}
 
 	public static string HashtableToJSON(Hashtable table) { return Write(table); }
-	public static string ArrayToJSON(float[] array) { return Write(array); }
-	public static string ArrayToJSON(UnityScript.Lang.Array array) { return Write(array); }
+	public static Text ArrayToJSON(float[] array) { return new Text(Write(array)); }
+	public static Text ArrayToJSON(UnityScript.Lang.Array array) { return new Text(Write(array)); }
+
+	// JSON text: a table that holds it writes it as it is, so it reads back as an array.
+	public class Text
+	{
+		public readonly string json;
+		public Text(string json) { this.json = json; }
+		public override string ToString() { return json; }
+	}
 
 	static string Write(object v)
 	{
 		if (v == null) return "null";
 		if (v is string) return JsonSerializer.Serialize((string)v);
+		if (v is Text) return ((Text)v).json;
 		if (v is bool) return (bool)v ? "true" : "false";
 		IDictionary table = v as IDictionary;
 		if (table != null)

@@ -94,5 +94,15 @@ public class CoinTossTests
 		}
 		MultiPlayerManager.instance.read();
 		Assert.NotEmpty(GameState.instance.getDefensivePositions());
+
+		// a defense played is saved to the setup file after the ones already there
+		MultiPlayerManager.instance.fileName = Path.Combine(Path.GetTempPath(), "tailgate-setups-" + System.Guid.NewGuid() + ".txt");
+		MultiPlayerManager.instance.write();
+		MultiPlayerManager.instance.write();
+		Hashtable saved = JSONUtils.ParseJSON(File.ReadAllText(MultiPlayerManager.instance.fileName));
+		File.Delete(MultiPlayerManager.instance.fileName);
+		Assert.Equal(new[] { "Setup-1", "Setup-2" }, saved.Keys.Cast<string>().OrderBy(k => k));
+		var positions = (Hashtable[])((Hashtable)saved["Setup-2"])["defensive_positions"];
+		Assert.Equal(GameState.instance.getDefensivePositions().Select(p => (string)p["playerType"]), positions.Select(p => (string)p["playerType"]));
 	}
 }

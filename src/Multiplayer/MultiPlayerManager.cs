@@ -343,7 +343,7 @@ public class MultiPlayerManager : MonoBehaviour
 	public virtual void handleMatchEndedEvent(GKTurnBasedMatch match)
 	{
 		Debug.Log("handleMatchEndedEvent");
-		if (match.matchId == currentMatch.matchId)
+		if (currentMatch != null && match.matchId == currentMatch.matchId)
 		{
 			refreshMatchData();
 			
@@ -676,7 +676,7 @@ public class MultiPlayerManager : MonoBehaviour
 	{
 		string line;
 		
-		if (isRunningOnDevice)
+		if (isRunningOnDevice && num != 0)
 		{
 			var file = grabAsset(num);
 			line = file.text;
