@@ -42,7 +42,6 @@ public static class JSONUtils
 	{
 		public readonly string json;
 		public Text(string json) { this.json = json; }
-		public override string ToString() { return json; }
 	}
 
 	static string Write(object v)
